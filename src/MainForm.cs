@@ -2,10 +2,10 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using GARRITRA.Framework.Controller;
-using GARRITRA.Framework.UIControls;
-using GARRITRA.Framework.Resources.Utils;
-using GARRITRA.Framework.Authorizations;
+using JA.Framework.Controller;
+using JA.Framework.UIControls;
+using JA.Framework.Resources.Utils;
+using JA.Framework.Authorizations;
 using TestUI.Main.Auth.Login;
 
 namespace TestUI.Main

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using TestUI.BLL;
-using TestUI.Main.Forms;
 using TestUI.Main.Auth;
 using TestUI.Main.Config;
 using JA.Framework.Logging;
@@ -28,7 +27,7 @@ namespace TestUI.Main
         /// Punto de entrada principal para la aplicación.
         /// </summary>
         [STAThread]
-        static void Main()
+        static void Main(string[] args)
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
@@ -40,6 +39,29 @@ namespace TestUI.Main
             //Aquí hacemos lo que sea necesario
             Test002();
 
+            Form form = StartForm(args.Length > 0 ? args[0] : null);
+            if (form != null)
+                Application.Run(form);
+        }
+
+        /// <summary>
+        /// MainForm, or the screen an argument names: test, repeater or clientesfull, the last two
+        /// after a login (null when it is cancelled), as MainForm asks one before its lists.
+        /// </summary>
+        private static Form StartForm(string screen)
+        {
+            switch (screen)
+            {
+                case "test":
+                    return new Test();
+                case "repeater":
+                case "clientesfull":
+                    if (!GlobalController.Instance.LoginController.LogIn())
+                        return null;
+                    return screen == "repeater" ? (Form)new RepeaterControl.FormTestRepeaterControl() : new ABM.ClientesABMFull();
+                default:
+                    return new MainForm();
+            }
         }
 
         /// <summary>

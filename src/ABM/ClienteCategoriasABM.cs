@@ -3,8 +3,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using JA.Framework.RegularExpressions;
-using JA.Framework.Base;
 using JA.Framework.DTO;
 using JA.Framework.UI.Resources.Observer;
 using JA.Framework.UI.FormListDetail.Base;

@@ -4,20 +4,15 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using JA.Framework;
 using JA.Framework.UI;
-using JA.Framework.UI.FormList;
-using JA.Framework.UI.FormDetail;
 using JA.Framework.UI.FormListDetail;
 using JA.Framework.UI.FormListDetail.Base;
-using JA.Framework.UI.Reports.Crystal; 
 using JA.Framework.UI.Resources.Observer;
 using JA.Framework.UIHelpers;
 using JA.Framework.UIHelpers.Support;
-using JA.Framework.CrossCutting;
 using JA.Framework.Resources.Exceptions;
 using TestUI.Main.Base;
 using TestUI.BLL;
 using TestUI.DTO;
-using TestUI.Main.ABM.HelpersCallback;
 
 namespace TestUI.Main.ABM
 {

@@ -1,16 +1,16 @@
 using System;
 using System.Collections.Generic;
 using TestUI.DTO;
-using GARRITRA.Framework.BLL;
-using GARRITRA.Framework.UIHelpers;
+using JA.Framework.BLL;
+using JA.Framework.UIHelpers;
 using System.Windows.Forms;
-using GARRITRA.Framework.UIControls;
-using GARRITRA.Framework.UI.Resources.Observer;
-using GARRITRA.Framework.DTO;
+using JA.Framework.UIControls;
+using JA.Framework.UI.Resources.Observer;
+using JA.Framework.DTO;
 using TestUI.Main.Base;
-using GARRITRA.Framework.Resources.Exceptions;
-using GARRITRA.Framework.UIHelpers.Support;
-using GARRITRA.Framework.UI.Resources;
+using JA.Framework.Resources.Exceptions;
+using JA.Framework.UIHelpers.Support;
+using JA.Framework.UI.Resources;
 using TestUI.Main.ABM;
 
 namespace TestUI.Main.ABM {
@@ -82,14 +82,14 @@ namespace TestUI.Main.ABM {
             cmbClienteCategoria.FillAndSelect<ClienteCategorias>(new ItemSelectorFillClientesCategorias(), new ClienteCategoriasABM.ClienteCategoriasSingleABMCController());
             // Localities are only filled, with no item preselected, and each one is shown by its
             // Valor.
-            UIHelper.Instance.ItemSelectorHelper.Fill<Localidades>(new GARRITRA.Framework.UIHelpers.ItemSelectorHelper.FillGetDescription<Localidades>(GetDTODescription), cmdDireccionesLocalidades);
+            UIHelper.Instance.ItemSelectorHelper.Fill<Localidades>(new JA.Framework.UIHelpers.ItemSelectorHelper.FillGetDescription<Localidades>(GetDTODescription), cmdDireccionesLocalidades);
         }
 
         string GetDTODescription(Localidades dto) {
             return dto.Valor;
         }
 
-        protected override void LoadFromDTO(GARRITRA.Framework.DTO.IEntity entity) {
+        protected override void LoadFromDTO(JA.Framework.DTO.IEntity entity) {
             base.LoadFromDTO(entity);
 
             // The entity must be a Clientes, or this cast throws InvalidCastException.
@@ -97,6 +97,7 @@ namespace TestUI.Main.ABM {
 
             // Each address adds one entry that shows only its Valor text. The locality is not
             // displayed.
+            lvwDirecciones.Items.Clear();
             foreach (Direcciones dir in cliente.Direcciones) {
                 ListViewItem lviDireccion = new ListViewItem();
                 lviDireccion.Text = dir.Valor;
@@ -143,24 +144,24 @@ namespace TestUI.Main.ABM {
         #region Windows Form Designer generated code
 
         private void InitializeComponent() {
-            this.txtNombre = new GARRITRA.Framework.UIControls.TextBoxLabel();
-            this.txtApellido = new GARRITRA.Framework.UIControls.TextBoxLabel();
-            this.txtRazonSocial = new GARRITRA.Framework.UIControls.TextBoxLabel();
-            this.txtCUIT = new GARRITRA.Framework.UIControls.TextBoxLabel();
-            this.txtCUIL = new GARRITRA.Framework.UIControls.TextBoxLabel();
-            this.cmbClienteTipo = new GARRITRA.Framework.UIControls.ComboBoxLabel();
+            this.txtNombre = new JA.Framework.UIControls.TextBoxLabel();
+            this.txtApellido = new JA.Framework.UIControls.TextBoxLabel();
+            this.txtRazonSocial = new JA.Framework.UIControls.TextBoxLabel();
+            this.txtCUIT = new JA.Framework.UIControls.TextBoxLabel();
+            this.txtCUIL = new JA.Framework.UIControls.TextBoxLabel();
+            this.cmbClienteTipo = new JA.Framework.UIControls.ComboBoxLabel();
             this.lvwDataCol1 = new System.Windows.Forms.ColumnHeader();
             this.lvwDataCol2 = new System.Windows.Forms.ColumnHeader();
             this.lvwDataCol3 = new System.Windows.Forms.ColumnHeader();
-            this.cmbClienteCategoria = new GARRITRA.Framework.UIControls.ComboBoxABM();
-            this.txtCodigo = new GARRITRA.Framework.UIControls.TextBoxLabel();
+            this.cmbClienteCategoria = new JA.Framework.UIControls.ComboBoxABM();
+            this.txtCodigo = new JA.Framework.UIControls.TextBoxLabel();
             this.gbDirecciones = new System.Windows.Forms.GroupBox();
             this.lvwDirecciones = new System.Windows.Forms.ListView();
             this.lvwDireccionesColDireccion = new System.Windows.Forms.ColumnHeader();
-            this.txtDireccionesDireccion = new GARRITRA.Framework.UIControls.TextBoxLabel();
+            this.txtDireccionesDireccion = new JA.Framework.UIControls.TextBoxLabel();
             this.btnDireccionesOK = new System.Windows.Forms.Button();
             this.btnDireccionesCancel = new System.Windows.Forms.Button();
-            this.cmdDireccionesLocalidades = new GARRITRA.Framework.UIControls.ComboBoxLabel();
+            this.cmdDireccionesLocalidades = new JA.Framework.UIControls.ComboBoxLabel();
             this.pnlDataControls.SuspendLayout();
             this.gbDirecciones.SuspendLayout();
             this.SuspendLayout();
@@ -198,13 +199,13 @@ namespace TestUI.Main.ABM {
             this.txtNombre.Name = "txtNombre";
             this.txtNombre.PasswordChar = '\0';
             this.txtNombre.PercentageLabel = 30;
-            this.txtNombre.Position = GARRITRA.Framework.UIControls.TextBoxPosition.Left;
+            this.txtNombre.Position = JA.Framework.UIControls.TextBoxPosition.Left;
             this.txtNombre.ReadOnly = false;
             this.txtNombre.ScrollBars = System.Windows.Forms.ScrollBars.None;
             this.txtNombre.Size = new System.Drawing.Size(372, 20);
             this.txtNombre.TabIndex = 2;
             this.txtNombre.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.txtNombre.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
+            this.txtNombre.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
             this.txtNombre.UseSystemPasswordChar = false;
             this.txtNombre.WordWrap = true;
             //
@@ -220,13 +221,13 @@ namespace TestUI.Main.ABM {
             this.txtApellido.Name = "txtApellido";
             this.txtApellido.PasswordChar = '\0';
             this.txtApellido.PercentageLabel = 30;
-            this.txtApellido.Position = GARRITRA.Framework.UIControls.TextBoxPosition.Left;
+            this.txtApellido.Position = JA.Framework.UIControls.TextBoxPosition.Left;
             this.txtApellido.ReadOnly = false;
             this.txtApellido.ScrollBars = System.Windows.Forms.ScrollBars.None;
             this.txtApellido.Size = new System.Drawing.Size(372, 20);
             this.txtApellido.TabIndex = 3;
             this.txtApellido.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.txtApellido.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
+            this.txtApellido.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
             this.txtApellido.UseSystemPasswordChar = false;
             this.txtApellido.WordWrap = true;
             //
@@ -242,13 +243,13 @@ namespace TestUI.Main.ABM {
             this.txtRazonSocial.Name = "txtRazonSocial";
             this.txtRazonSocial.PasswordChar = '\0';
             this.txtRazonSocial.PercentageLabel = 30;
-            this.txtRazonSocial.Position = GARRITRA.Framework.UIControls.TextBoxPosition.Left;
+            this.txtRazonSocial.Position = JA.Framework.UIControls.TextBoxPosition.Left;
             this.txtRazonSocial.ReadOnly = false;
             this.txtRazonSocial.ScrollBars = System.Windows.Forms.ScrollBars.None;
             this.txtRazonSocial.Size = new System.Drawing.Size(372, 20);
             this.txtRazonSocial.TabIndex = 4;
             this.txtRazonSocial.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.txtRazonSocial.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
+            this.txtRazonSocial.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
             this.txtRazonSocial.UseSystemPasswordChar = false;
             this.txtRazonSocial.WordWrap = true;
             //
@@ -264,13 +265,13 @@ namespace TestUI.Main.ABM {
             this.txtCUIT.Name = "txtCUIT";
             this.txtCUIT.PasswordChar = '\0';
             this.txtCUIT.PercentageLabel = 30;
-            this.txtCUIT.Position = GARRITRA.Framework.UIControls.TextBoxPosition.Left;
+            this.txtCUIT.Position = JA.Framework.UIControls.TextBoxPosition.Left;
             this.txtCUIT.ReadOnly = false;
             this.txtCUIT.ScrollBars = System.Windows.Forms.ScrollBars.None;
             this.txtCUIT.Size = new System.Drawing.Size(372, 20);
             this.txtCUIT.TabIndex = 5;
             this.txtCUIT.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.txtCUIT.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
+            this.txtCUIT.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
             this.txtCUIT.UseSystemPasswordChar = false;
             this.txtCUIT.WordWrap = true;
             //
@@ -286,13 +287,13 @@ namespace TestUI.Main.ABM {
             this.txtCUIL.Name = "txtCUIL";
             this.txtCUIL.PasswordChar = '\0';
             this.txtCUIL.PercentageLabel = 30;
-            this.txtCUIL.Position = GARRITRA.Framework.UIControls.TextBoxPosition.Left;
+            this.txtCUIL.Position = JA.Framework.UIControls.TextBoxPosition.Left;
             this.txtCUIL.ReadOnly = false;
             this.txtCUIL.ScrollBars = System.Windows.Forms.ScrollBars.None;
             this.txtCUIL.Size = new System.Drawing.Size(372, 20);
             this.txtCUIL.TabIndex = 6;
             this.txtCUIL.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.txtCUIL.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
+            this.txtCUIL.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
             this.txtCUIL.UseSystemPasswordChar = false;
             this.txtCUIL.WordWrap = true;
             //
@@ -306,11 +307,11 @@ namespace TestUI.Main.ABM {
             this.cmbClienteTipo.MaxLength = 0;
             this.cmbClienteTipo.Name = "cmbClienteTipo";
             this.cmbClienteTipo.PercentageLabel = 30;
-            this.cmbClienteTipo.Position = GARRITRA.Framework.UIControls.ComboBoxPosition.Left;
+            this.cmbClienteTipo.Position = JA.Framework.UIControls.ComboBoxPosition.Left;
             this.cmbClienteTipo.ReadOnly = false;
             this.cmbClienteTipo.Size = new System.Drawing.Size(372, 20);
             this.cmbClienteTipo.TabIndex = 7;
-            this.cmbClienteTipo.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
+            this.cmbClienteTipo.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
             //
             // lvwDataCol1
             //
@@ -334,11 +335,11 @@ namespace TestUI.Main.ABM {
             this.cmbClienteCategoria.MaxLength = 0;
             this.cmbClienteCategoria.Name = "cmbClienteCategoria";
             this.cmbClienteCategoria.PercentageLabel = 30;
-            this.cmbClienteCategoria.Position = GARRITRA.Framework.UIControls.ComboBoxPosition.Left;
+            this.cmbClienteCategoria.Position = JA.Framework.UIControls.ComboBoxPosition.Left;
             this.cmbClienteCategoria.ReadOnly = false;
             this.cmbClienteCategoria.Size = new System.Drawing.Size(372, 20);
             this.cmbClienteCategoria.TabIndex = 8;
-            this.cmbClienteCategoria.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
+            this.cmbClienteCategoria.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
             //
             // txtCodigo
             //
@@ -352,13 +353,13 @@ namespace TestUI.Main.ABM {
             this.txtCodigo.Name = "txtCodigo";
             this.txtCodigo.PasswordChar = '\0';
             this.txtCodigo.PercentageLabel = 30;
-            this.txtCodigo.Position = GARRITRA.Framework.UIControls.TextBoxPosition.Left;
+            this.txtCodigo.Position = JA.Framework.UIControls.TextBoxPosition.Left;
             this.txtCodigo.ReadOnly = false;
             this.txtCodigo.ScrollBars = System.Windows.Forms.ScrollBars.None;
             this.txtCodigo.Size = new System.Drawing.Size(372, 20);
             this.txtCodigo.TabIndex = 1;
             this.txtCodigo.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.txtCodigo.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
+            this.txtCodigo.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
             this.txtCodigo.UseSystemPasswordChar = false;
             this.txtCodigo.WordWrap = true;
             //
@@ -403,13 +404,13 @@ namespace TestUI.Main.ABM {
             this.txtDireccionesDireccion.Name = "txtDireccionesDireccion";
             this.txtDireccionesDireccion.PasswordChar = '\0';
             this.txtDireccionesDireccion.PercentageLabel = 30;
-            this.txtDireccionesDireccion.Position = GARRITRA.Framework.UIControls.TextBoxPosition.Left;
+            this.txtDireccionesDireccion.Position = JA.Framework.UIControls.TextBoxPosition.Left;
             this.txtDireccionesDireccion.ReadOnly = false;
             this.txtDireccionesDireccion.ScrollBars = System.Windows.Forms.ScrollBars.None;
             this.txtDireccionesDireccion.Size = new System.Drawing.Size(376, 20);
             this.txtDireccionesDireccion.TabIndex = 1;
             this.txtDireccionesDireccion.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.txtDireccionesDireccion.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
+            this.txtDireccionesDireccion.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
             this.txtDireccionesDireccion.UseSystemPasswordChar = false;
             this.txtDireccionesDireccion.WordWrap = true;
             //
@@ -441,11 +442,11 @@ namespace TestUI.Main.ABM {
             this.cmdDireccionesLocalidades.MaxLength = 0;
             this.cmdDireccionesLocalidades.Name = "cmdDireccionesLocalidades";
             this.cmdDireccionesLocalidades.PercentageLabel = 30;
-            this.cmdDireccionesLocalidades.Position = GARRITRA.Framework.UIControls.ComboBoxPosition.Left;
+            this.cmdDireccionesLocalidades.Position = JA.Framework.UIControls.ComboBoxPosition.Left;
             this.cmdDireccionesLocalidades.ReadOnly = true;
             this.cmdDireccionesLocalidades.Size = new System.Drawing.Size(376, 20);
             this.cmdDireccionesLocalidades.TabIndex = 2;
-            this.cmdDireccionesLocalidades.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
+            this.cmdDireccionesLocalidades.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
             //
             // ClientesABMFull
             //
@@ -468,7 +469,7 @@ namespace TestUI.Main.ABM {
         /// attached.
         /// </summary>
         public class ClientesSingleABMCController : BaseABM.BaseSingleABMCController {
-            protected override GARRITRA.Framework.UI.FormListDetail.Base.FormListDetailBase GetFormListDetailtBase() {
+            protected override JA.Framework.UI.FormListDetail.Base.FormListDetailBase GetFormListDetailtBase() {
                 return new ClientesABMFull();
             }
         }

@@ -2,27 +2,22 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using GARRITRA.Framework.UI.Resources.Observer;
-using GARRITRA.Framework.Resources.Exceptions;
-using GARRITRA.Framework.BLL;
-using GARRITRA.Framework.DA;
-using GARRITRA.Framework.UIControls.Search;
-using GARRITRA.Framework.UIControls;
-using GARRITRA.Framework.Resources.Configuration;
-using GARRITRA.Framework.DTO;
-using GARRITRA.Framework.BLL.SearchCriteria;
-using GARRITRA.Framework.DTO.Metadata;
-using GARRITRA.Framework.UIHelpers.Binding;
+using JA.Framework.UI.Resources.Observer;
+using JA.Framework.Resources.Exceptions;
+using JA.Framework.BLL;
+using JA.Framework.UIControls;
+using JA.Framework.DTO;
+using JA.Framework.DTO.Metadata;
 using TestUI.Main.Base;
 using TestUI.DTO;
-using GARRITRA.Framework.UIHelpers;
+using JA.Framework.UIHelpers;
 
 namespace TestUI.Main.ABM
 {
 	public class DireccionesABM : BaseABM
 	{
-		private GARRITRA.Framework.UIControls.TextBoxLabel txtDireccion;
-		private GARRITRA.Framework.UIControls.ComboBoxLabel cmdLocalidades;
+		private JA.Framework.UIControls.TextBoxLabel txtDireccion;
+		private JA.Framework.UIControls.ComboBoxLabel cmdLocalidades;
 		private System.Windows.Forms.ColumnHeader lvwDataColDireccion;
 		private System.ComponentModel.IContainer components = null;
 
@@ -71,8 +66,8 @@ namespace TestUI.Main.ABM
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.txtDireccion = new GARRITRA.Framework.UIControls.TextBoxLabel();
-			this.cmdLocalidades = new GARRITRA.Framework.UIControls.ComboBoxLabel();
+			this.txtDireccion = new JA.Framework.UIControls.TextBoxLabel();
+			this.cmdLocalidades = new JA.Framework.UIControls.ComboBoxLabel();
 			this.lvwDataColDireccion = new System.Windows.Forms.ColumnHeader();
 			this.pnlDataControls.SuspendLayout();
 			this.SuspendLayout();
@@ -98,13 +93,13 @@ namespace TestUI.Main.ABM
 			this.txtDireccion.Name = "txtDireccion";
 			this.txtDireccion.PasswordChar = '\0';
 			this.txtDireccion.PercentageLabel = 30;
-			this.txtDireccion.Position = GARRITRA.Framework.UIControls.TextBoxPosition.Left;
+			this.txtDireccion.Position = JA.Framework.UIControls.TextBoxPosition.Left;
 			this.txtDireccion.ReadOnly = false;
 			this.txtDireccion.ScrollBars = System.Windows.Forms.ScrollBars.None;
 			this.txtDireccion.Size = new System.Drawing.Size(360, 20);
 			this.txtDireccion.TabIndex = 0;
 			this.txtDireccion.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-			this.txtDireccion.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.RemoteString;
+			this.txtDireccion.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.RemoteString;
 			this.txtDireccion.UseSystemPasswordChar = false;
 			this.txtDireccion.WordWrap = true;
 			// 
@@ -117,11 +112,11 @@ namespace TestUI.Main.ABM
 			this.cmdLocalidades.MaxLength = 0;
 			this.cmdLocalidades.Name = "cmdLocalidades";
 			this.cmdLocalidades.PercentageLabel = 30;
-			this.cmdLocalidades.Position = GARRITRA.Framework.UIControls.ComboBoxPosition.Left;
+			this.cmdLocalidades.Position = JA.Framework.UIControls.ComboBoxPosition.Left;
 			this.cmdLocalidades.ReadOnly = true;
 			this.cmdLocalidades.Size = new System.Drawing.Size(360, 20);
 			this.cmdLocalidades.TabIndex = 1;
-			this.cmdLocalidades.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.RemoteString;
+			this.cmdLocalidades.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.RemoteString;
 			// 
 			// lvwDataColDireccion
 			// 
@@ -170,7 +165,7 @@ namespace TestUI.Main.ABM
 
 			// Loads every Localidades item into the combo and shows each one by its Valor.
 			UIHelper.Instance.ItemSelectorHelper.Fill<Localidades>(
-                   new GARRITRA.Framework.UIHelpers.ItemSelectorHelper.FillGetDescription<Localidades>(GetDTODescription),
+                   new JA.Framework.UIHelpers.ItemSelectorHelper.FillGetDescription<Localidades>(GetDTODescription),
                    cmdLocalidades);
 
 		}

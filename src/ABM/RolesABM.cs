@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
-using GARRITRA.Framework.UIControls;
+using JA.Framework.UIControls;
 using TestUI.DTO;
-using GARRITRA.Framework.DTO;
-using GARRITRA.Framework.UIHelpers;
+using JA.Framework.DTO;
+using JA.Framework.UIHelpers;
 using TestUI.Main.Base;
-using GARRITRA.Framework.BLL;
+using JA.Framework.BLL;
 using System.Windows.Forms;
+using CheckBox = System.Windows.Forms.CheckBox;
 
 namespace TestUI.Main.ABM
 {
@@ -45,11 +46,11 @@ namespace TestUI.Main.ABM
         private void InitializeComponent()
         {
             this.lvwDataColDescripcion = new System.Windows.Forms.ColumnHeader();
-            this.txtDescripcion = new GARRITRA.Framework.UIControls.TextBoxLabel();
+            this.txtDescripcion = new JA.Framework.UIControls.TextBoxLabel();
             this.gbModuloAccess = new System.Windows.Forms.GroupBox();
             this.chkModuloSoloLectura = new System.Windows.Forms.CheckBox();
             this.chkModuloVisible = new System.Windows.Forms.CheckBox();
-            this.clvModulos = new GARRITRA.Framework.UIControls.CheckedListViewLabel();
+            this.clvModulos = new JA.Framework.UIControls.CheckedListViewLabel();
             this.pnlDataControls.SuspendLayout();
             this.gbModuloAccess.SuspendLayout();
             this.SuspendLayout();
@@ -81,13 +82,13 @@ namespace TestUI.Main.ABM
             this.txtDescripcion.Name = "txtDescripcion";
             this.txtDescripcion.PasswordChar = '\0';
             this.txtDescripcion.PercentageLabel = 30;
-            this.txtDescripcion.Position = GARRITRA.Framework.UIControls.TextBoxPosition.Horizontal;
+            this.txtDescripcion.Position = JA.Framework.UIControls.TextBoxPosition.Horizontal;
             this.txtDescripcion.ReadOnly = false;
             this.txtDescripcion.ScrollBars = System.Windows.Forms.ScrollBars.None;
             this.txtDescripcion.Size = new System.Drawing.Size(376, 20);
             this.txtDescripcion.TabIndex = 0;
             this.txtDescripcion.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.txtDescripcion.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.StringVarChar;
+            this.txtDescripcion.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.StringVarChar;
             this.txtDescripcion.UseSystemPasswordChar = false;
             this.txtDescripcion.WordWrap = true;
             // 
@@ -131,14 +132,14 @@ namespace TestUI.Main.ABM
             this.clvModulos.Location = new System.Drawing.Point(12, 44);
             this.clvModulos.Name = "clvModulos";
             this.clvModulos.PercentageLabel = 30;
-            this.clvModulos.Position = GARRITRA.Framework.UIControls.CheckedListViewPosition.Vertical;
+            this.clvModulos.Position = JA.Framework.UIControls.CheckedListViewPosition.Vertical;
             this.clvModulos.ReadOnly = false;
             this.clvModulos.SelectedID = new System.Guid("00000000-0000-0000-0000-000000000000");
             this.clvModulos.Size = new System.Drawing.Size(376, 112);
             this.clvModulos.TabIndex = 4;
-            this.clvModulos.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.StringVarChar;
-            this.clvModulos.OnItemCheckChanged += new GARRITRA.Framework.UIControls.CheckedListViewItemCheckChangedDelegate(this.clvModulos_OnItemCheckChanged);
-            this.clvModulos.OnItemSelected += new GARRITRA.Framework.UIControls.CheckedListViewItemSelectedDelegate(this.clvModulos_OnItemSelected);
+            this.clvModulos.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.StringVarChar;
+            this.clvModulos.OnItemCheckChanged += new JA.Framework.UIControls.CheckedListViewItemCheckChangedDelegate(this.clvModulos_OnItemCheckChanged);
+            this.clvModulos.OnItemSelected += new JA.Framework.UIControls.CheckedListViewItemSelectedDelegate(this.clvModulos_OnItemSelected);
             // 
             // RolesABM
             // 
@@ -339,8 +340,10 @@ namespace TestUI.Main.ABM
 
         private void LoadAccessValuesFrom( SysRolesModulosRel rel )
         {
+            // Both values are read first: the first box's CheckedChanged writes both boxes into rel.
+            bool esVisible = rel.EsVisible;
             chkModuloSoloLectura.Checked = rel.EsSoloLectura;
-            chkModuloVisible.Checked = rel.EsVisible;
+            chkModuloVisible.Checked = esVisible;
         }
 
         private void SaveAccessValuesFrom( SysRolesModulosRel rel )

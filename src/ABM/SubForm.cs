@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using GARRITRA.Framework.Resources.Exceptions;
-using GARRITRA.Framework.UIHelpers;
-using GARRITRA.Framework.UIControls;
-using GARRITRA.Framework.DTO;
-using GARRITRA.Framework.DTO.Metadata;
-using GARRITRA.Framework.Factory;
+using JA.Framework.Resources.Exceptions;
+using JA.Framework.UIHelpers;
+using JA.Framework.UIControls;
+using JA.Framework.DTO;
+using JA.Framework.DTO.Metadata;
+using JA.Framework.Factory;
 
 namespace TestUI.Main.ABM
 {
@@ -123,7 +123,7 @@ namespace TestUI.Main.ABM
             get { return lvw.View; }
         }
 
-        public struct EventInitializeSubFormArgs
+        public class EventInitializeSubFormArgs
         {
             public Type dtoType;
             public IPersistent parentEntity;

@@ -23,7 +23,7 @@ namespace TestUI.Main.ABM {
         /// the contents of this method with the code editor.
         /// </summary>
         private void InitializeComponent() {
-            this.txtTelefono = new GARRITRA.Framework.UIControls.TextBoxLabel();
+            this.txtTelefono = new JA.Framework.UIControls.TextBoxLabel();
             this.lvwDataColTelefono = new System.Windows.Forms.ColumnHeader();
             this.pnlDataControls.SuspendLayout();
             this.SuspendLayout();
@@ -48,13 +48,13 @@ namespace TestUI.Main.ABM {
             this.txtTelefono.Name = "txtTelefono";
             this.txtTelefono.PasswordChar = '\0';
             this.txtTelefono.PercentageLabel = 30;
-            this.txtTelefono.Position = GARRITRA.Framework.UIControls.TextBoxPosition.Left;
+            this.txtTelefono.Position = JA.Framework.UIControls.TextBoxPosition.Left;
             this.txtTelefono.ReadOnly = false;
             this.txtTelefono.ScrollBars = System.Windows.Forms.ScrollBars.None;
             this.txtTelefono.Size = new System.Drawing.Size(368, 20);
             this.txtTelefono.TabIndex = 1;
             this.txtTelefono.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.txtTelefono.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
+            this.txtTelefono.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
             this.txtTelefono.UseSystemPasswordChar = false;
             this.txtTelefono.WordWrap = true;
             // 
@@ -78,7 +78,7 @@ namespace TestUI.Main.ABM {
 
         #endregion
 
-        private GARRITRA.Framework.UIControls.TextBoxLabel txtTelefono;
+        private JA.Framework.UIControls.TextBoxLabel txtTelefono;
         private System.Windows.Forms.ColumnHeader lvwDataColTelefono;
     }
 }

@@ -1,11 +1,11 @@
 using System;
 using TestUI.DTO;
-using GARRITRA.Framework.BLL;
-using GARRITRA.Framework.UIHelpers;
+using JA.Framework.BLL;
+using JA.Framework.UIHelpers;
 using System.Windows.Forms;
-using GARRITRA.Framework.UIControls;
-using GARRITRA.Framework.UI.Resources.Observer;
-using GARRITRA.Framework.DTO;
+using JA.Framework.UIControls;
+using JA.Framework.UI.Resources.Observer;
+using JA.Framework.DTO;
 using TestUI.Main.Base;
 
 namespace TestUI.Main.ABM {

@@ -1,5 +1,4 @@
 using System;
-using JA.Framework.Resources.Enums;
 using JA.Framework.Resources.Exceptions;
 using JA.Framework.Resources.Utils;
 using JA.Framework.Logging;

@@ -1,13 +1,12 @@
 using System;
-using GARRITRA.Framework.Authorizations;
-using GARRITRA.Framework.BLL;
-using GARRITRA.Framework.Resources.Exceptions;
-using GARRITRA.Framework.Controller;
+using JA.Framework.Authorizations;
+using JA.Framework.BLL;
+using JA.Framework.Resources.Exceptions;
+using JA.Framework.Controller;
 using System.Windows.Forms;
 using TestUI.BLL;
 using TestUI.DTO;
 using TestUI.Main.Auth.Login;
-using GARRITRA.Framework.Resources.Configuration;
 
 namespace TestUI.Main.Auth
 {

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using GARRITRA.Framework.Authorizations;
-using GARRITRA.Framework.BLL;
-using GARRITRA.Framework.DTO.Resources.Validations;
-using GARRITRA.Framework.Resources.Exceptions;
+using JA.Framework.Authorizations;
+using JA.Framework.BLL;
+using JA.Framework.DTO.Resources.Validations;
+using JA.Framework.Resources.Exceptions;
 using TestUI.DTO;
-using GARRITRA.Framework.Resources.Utils;
+using JA.Framework.Resources.Utils;
 
 namespace TestUI.Main.Auth
 {

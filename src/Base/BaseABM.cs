@@ -1,17 +1,15 @@
 using System;
-using GARRITRA.Framework.UI.Resources.Observer;
-using GARRITRA.Framework.UI.FormListDetail;
-using GARRITRA.Framework.DTO;
+using JA.Framework.UI.Resources.Observer;
+using JA.Framework.UI.FormListDetail;
+using JA.Framework.DTO;
 using System.Windows.Forms;
-using GARRITRA.Framework.Authorizations;
-using GARRITRA.Framework.BLL;
-using GARRITRA.Framework.Resources.Exceptions;
-using GARRITRA.Framework.DAL;
-using GARRITRA.Framework.Resources.Utils;
-using GARRITRA.Framework.DTO.Metadata;
-using GARRITRA.Framework.DA;
-using GARRITRA.Framework.DTO.SearchCriteria;
-using GARRITRA.Framework.UI.FormListDetail.Classic;
+using JA.Framework.Authorizations;
+using JA.Framework.BLL;
+using JA.Framework.Resources.Exceptions;
+using JA.Framework.DAL;
+using JA.Framework.Resources.Utils;
+using JA.Framework.DTO.Metadata;
+using JA.Framework.UI.FormListDetail.Classic;
 
 namespace TestUI.Main.Base
 {
@@ -89,7 +87,7 @@ namespace TestUI.Main.Base
 		}
 
 		#region BaseSingleABMCController
-		public abstract class BaseSingleABMCController : GARRITRA.Framework.UI.FormListDetail.Base.SingleABMCControllerBase
+		public abstract class BaseSingleABMCController : JA.Framework.UI.FormListDetail.Base.SingleABMCControllerBase
 		{
 			protected BaseSingleABMCController() : base()
 			{}

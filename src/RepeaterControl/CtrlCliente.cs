@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using JA.Framework.Base;
 using JA.Framework.BLL;
 using JA.Framework.DTO;
 using JA.Framework.UIControls;

@@ -1,5 +1,5 @@
 using TestUI.DTO;
-using GARRITRA.Framework.UIControls;
+using JA.Framework.UIControls;
 
 namespace TestUI.Main.RepeaterControl
 {

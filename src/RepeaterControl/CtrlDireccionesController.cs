@@ -1,5 +1,5 @@
-using GARRITRA.Framework.UIControls;
-using GARRITRA.Framework.UIControls.RepeaterGrid;
+using JA.Framework.UIControls;
+using JA.Framework.UIControls.RepeaterGrid;
 using TestUI.DTO;
 
 namespace TestUI.Main.RepeaterControl

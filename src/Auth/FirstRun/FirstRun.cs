@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using JA.Framework.Resources.Exceptions;
 using JA.Framework.BLL;
-using JA.Framework.Authorizations.Files;
 
 namespace TestUI.Main.Auth.FirstRun
 {

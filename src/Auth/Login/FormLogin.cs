@@ -2,14 +2,14 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using GARRITRA.Framework.UIControls;
+using JA.Framework.UIControls;
 
 namespace TestUI.Main.Auth.Login
 {
 	public class FormLogin : System.Windows.Forms.Form
 	{
-		private GARRITRA.Framework.UIControls.TextBoxLabel txtUserName;
-		private GARRITRA.Framework.UIControls.TextBoxLabel txtPassword;
+		private JA.Framework.UIControls.TextBoxLabel txtUserName;
+		private JA.Framework.UIControls.TextBoxLabel txtPassword;
 		private System.Windows.Forms.Button btnLogin;
 		private System.Windows.Forms.Button btnCancel;
 		private System.ComponentModel.IContainer components = null;
@@ -64,8 +64,8 @@ namespace TestUI.Main.Auth.Login
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.txtUserName = new GARRITRA.Framework.UIControls.TextBoxLabel();
-			this.txtPassword = new GARRITRA.Framework.UIControls.TextBoxLabel();
+			this.txtUserName = new JA.Framework.UIControls.TextBoxLabel();
+			this.txtPassword = new JA.Framework.UIControls.TextBoxLabel();
 			this.btnLogin = new System.Windows.Forms.Button();
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.SuspendLayout();
@@ -81,13 +81,13 @@ namespace TestUI.Main.Auth.Login
 			this.txtUserName.Name = "txtUserName";
 			this.txtUserName.PasswordChar = '\0';
 			this.txtUserName.PercentageLabel = 30;
-			this.txtUserName.Position = GARRITRA.Framework.UIControls.TextBoxPosition.Left;
+			this.txtUserName.Position = JA.Framework.UIControls.TextBoxPosition.Left;
 			this.txtUserName.ReadOnly = false;
 			this.txtUserName.ScrollBars = System.Windows.Forms.ScrollBars.None;
 			this.txtUserName.Size = new System.Drawing.Size(236, 20);
 			this.txtUserName.TabIndex = 0;
 			this.txtUserName.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-			this.txtUserName.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.RemoteString;
+			this.txtUserName.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.RemoteString;
 			this.txtUserName.UseSystemPasswordChar = false;
 			this.txtUserName.WordWrap = true;
 			// 
@@ -102,13 +102,13 @@ namespace TestUI.Main.Auth.Login
 			this.txtPassword.Name = "txtPassword";
 			this.txtPassword.PasswordChar = '●';
 			this.txtPassword.PercentageLabel = 30;
-			this.txtPassword.Position = GARRITRA.Framework.UIControls.TextBoxPosition.Left;
+			this.txtPassword.Position = JA.Framework.UIControls.TextBoxPosition.Left;
 			this.txtPassword.ReadOnly = false;
 			this.txtPassword.ScrollBars = System.Windows.Forms.ScrollBars.None;
 			this.txtPassword.Size = new System.Drawing.Size(236, 20);
 			this.txtPassword.TabIndex = 1;
 			this.txtPassword.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-			this.txtPassword.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.RemoteString;
+			this.txtPassword.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.RemoteString;
 			this.txtPassword.UseSystemPasswordChar = true;
 			this.txtPassword.WordWrap = true;
 			// 

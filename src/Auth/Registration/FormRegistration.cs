@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using GARRITRA.Framework.Controller;
+using JA.Framework.Controller;
 
 namespace TestUI.Main.Auth.Registration
 {
@@ -12,8 +12,8 @@ namespace TestUI.Main.Auth.Registration
         private System.ComponentModel.IContainer components = null;
         private Button btnCancel;
         private Button btnOK;
-        private GARRITRA.Framework.UIControls.TextBoxLabel txtSerial;
-        private GARRITRA.Framework.UIControls.TextBoxLabel txtInstallCode;
+        private JA.Framework.UIControls.TextBoxLabel txtSerial;
+        private JA.Framework.UIControls.TextBoxLabel txtInstallCode;
 
         public FormRegistration()
         {
@@ -56,8 +56,8 @@ namespace TestUI.Main.Auth.Registration
         {
             this.btnCancel = new System.Windows.Forms.Button();
             this.btnOK = new System.Windows.Forms.Button();
-            this.txtSerial = new GARRITRA.Framework.UIControls.TextBoxLabel();
-            this.txtInstallCode = new GARRITRA.Framework.UIControls.TextBoxLabel();
+            this.txtSerial = new JA.Framework.UIControls.TextBoxLabel();
+            this.txtInstallCode = new JA.Framework.UIControls.TextBoxLabel();
             this.SuspendLayout();
             // 
             // btnCancel
@@ -91,13 +91,13 @@ namespace TestUI.Main.Auth.Registration
             this.txtSerial.Name = "txtSerial";
             this.txtSerial.PasswordChar = '\0';
             this.txtSerial.PercentageLabel = 30;
-            this.txtSerial.Position = GARRITRA.Framework.UIControls.TextBoxPosition.Vertical;
+            this.txtSerial.Position = JA.Framework.UIControls.TextBoxPosition.Vertical;
             this.txtSerial.ReadOnly = false;
             this.txtSerial.ScrollBars = System.Windows.Forms.ScrollBars.None;
             this.txtSerial.Size = new System.Drawing.Size(416, 36);
             this.txtSerial.TabIndex = 4;
             this.txtSerial.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.txtSerial.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.StringVarChar;
+            this.txtSerial.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.StringVarChar;
             this.txtSerial.UseSystemPasswordChar = false;
             this.txtSerial.WordWrap = true;
             // 
@@ -112,13 +112,13 @@ namespace TestUI.Main.Auth.Registration
             this.txtInstallCode.Name = "txtInstallCode";
             this.txtInstallCode.PasswordChar = '\0';
             this.txtInstallCode.PercentageLabel = 30;
-            this.txtInstallCode.Position = GARRITRA.Framework.UIControls.TextBoxPosition.Horizontal;
+            this.txtInstallCode.Position = JA.Framework.UIControls.TextBoxPosition.Horizontal;
             this.txtInstallCode.ReadOnly = true;
             this.txtInstallCode.ScrollBars = System.Windows.Forms.ScrollBars.None;
             this.txtInstallCode.Size = new System.Drawing.Size(416, 20);
             this.txtInstallCode.TabIndex = 7;
             this.txtInstallCode.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.txtInstallCode.TypeValue = GARRITRA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.StringVarChar;
+            this.txtInstallCode.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.StringVarChar;
             this.txtInstallCode.UseSystemPasswordChar = false;
             this.txtInstallCode.WordWrap = true;
             // 

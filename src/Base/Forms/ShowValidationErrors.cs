@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
-using GARRITRA.Framework.DTO.Metadata;
-using GARRITRA.Framework.Resources.Exceptions;
+using JA.Framework.DTO.Metadata;
+using JA.Framework.Resources.Exceptions;
 
 namespace TestUI.Main.Base.Forms
 {

@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using JA.Framework.DAL;
+using Npgsql;
+
+namespace JA.Framework.Resources.DBScripts
+{
+    /// <summary>
+    /// Creates the application's database and runs into it the registered database scripts:
+    /// embedded resources named "V{version}.{name}.sql", in name order.
+    /// </summary>
+    public static class FWScripts
+    {
+        private static readonly SortedDictionary<string, string> _scripts = new SortedDictionary<string, string>();
+        private static readonly Regex _scriptName = new Regex(@"^V(\d+)\..*\.sql$");
+
+        /// <summary>Registers the database scripts that assembly holds.</summary>
+        public static void Register(Assembly assembly)
+        {
+            foreach (string name in assembly.GetManifestResourceNames().Where(n => _scriptName.IsMatch(n)))
+                using (StreamReader reader = new StreamReader(assembly.GetManifestResourceStream(name)))
+                    _scripts[name] = reader.ReadToEnd();
+        }
+
+        public static int LastVersion
+        {
+            get { return _scripts.Keys.Select(Version).DefaultIfEmpty(0).Max(); }
+        }
+
+        private static int Version(string scriptName)
+        {
+            return int.Parse(_scriptName.Match(scriptName).Groups[1].Value);
+        }
+
+        public static bool ExistsDatabase(string name)
+        {
+            using (NpgsqlConnection c = Database.Open("postgres"))
+                return Database.Command(c, "SELECT 1 FROM pg_database WHERE datname = @p0", name).ExecuteScalar() != null;
+        }
+
+        public static void CreateDatabase(string name)
+        {
+            using (NpgsqlConnection c = Database.Open("postgres"))
+                Database.Command(c, "CREATE DATABASE \"" + name.Replace("\"", "\"\"") + "\"").ExecuteNonQuery();
+        }
+
+        /// <summary>Runs into database name every registered script whose version is at most version.</summary>
+        public static void InstallSP(string name, int version)
+        {
+            using (NpgsqlConnection c = Database.Open(name))
+                foreach (KeyValuePair<string, string> script in _scripts)
+                    if (Version(script.Key) <= version)
+                        Database.Command(c, script.Value).ExecuteNonQuery();
+        }
+    }
+}
