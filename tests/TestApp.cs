@@ -121,7 +121,7 @@ namespace TestUI.Tests
         public static void StartFresh()
         {
             using (NpgsqlConnection c = Database.Open("postgres"))
-                Database.Command(c, "DROP DATABASE IF EXISTS testui_tests WITH (FORCE)").ExecuteNonQuery();
+                Database.Command(c, "DROP DATABASE IF EXISTS \"" + new NpgsqlConnectionStringBuilder(Database.ConnectionString).Database + "\" WITH (FORCE)").ExecuteNonQuery();
             NpgsqlConnection.ClearAllPools();
             File.Delete(AbstractLicenceController.LicenceFile);
             using (Dialogs dialogs = new Dialogs().Form<TestUI.Main.Auth.FirstRun.FormFirstRun>(f => FillFirstRun(f, "ACME")))
