@@ -63,7 +63,10 @@ namespace JA.Framework.UIHelpers
             EntityListToUI<T>(list, delegate(T dto) { return dto.Id; }, clv);
         }
 
-        /// <summary>Checks exactly the items of clv whose id getId gives for an entity in list.</summary>
+        /// <summary>
+        /// Shows another entity's list in clv: checks exactly the items whose id getId gives for an
+        /// entity in list, and leaves no item selected.
+        /// </summary>
         public void EntityListToUI<T>(IList list, FillGetID<T> getId, CheckedListViewLabel clv) where T : IEntity
         {
             if (list == null)
@@ -77,6 +80,7 @@ namespace JA.Framework.UIHelpers
                 ids.Add(getId((T)item));
             foreach (Guid id in clv.ItemIDs)
                 clv.SetChecked(id, ids.Contains(id));
+            clv.SelectedID = Guid.Empty;
         }
 
         /// <summary>
