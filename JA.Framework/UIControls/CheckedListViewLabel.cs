@@ -16,14 +16,11 @@ namespace JA.Framework.UIControls
     public delegate void CheckedListViewItemSelectedDelegate(object sender, Guid itemOldId, Guid itemNewId);
 
     /// <summary>A caption and a checked list whose items are (id, text) pairs.</summary>
-    public class CheckedListViewLabel : UserControl
+    public class CheckedListViewLabel : CaptionedControl
     {
-        private readonly Label _caption = CaptionLayout.NewCaption();
         private readonly CheckedListBox _list = new CheckedListBox();
         private CheckedListViewPosition _position = CheckedListViewPosition.Left;
-        private int _percentageLabel = 30;
         private bool _readOnly;
-        private StringTypeCast.EnumTypeValue _typeValue = StringTypeCast.EnumTypeValue.String;
         private Guid _selectedId = Guid.Empty;
         // Above zero while the list is changed by code: no check event is raised then.
         private int _quiet;
@@ -40,28 +37,8 @@ namespace JA.Framework.UIControls
             _list.IntegralHeight = false;
             _list.ItemCheck += List_ItemCheck;
             _list.SelectedIndexChanged += List_SelectedIndexChanged;
-            Controls.Add(_list);
-            Controls.Add(_caption);
+            AddEditor(_list);
             Size = new Size(200, 100);
-        }
-
-        public string Caption
-        {
-            get { return _caption.Text; }
-            set { _caption.Text = value; }
-        }
-
-        public ContentAlignment CaptionAlignment
-        {
-            get { return _caption.TextAlign; }
-            set { _caption.TextAlign = value; }
-        }
-
-        /// <summary>Percentage of the width the caption takes when it is beside the list.</summary>
-        public int PercentageLabel
-        {
-            get { return _percentageLabel; }
-            set { _percentageLabel = value; PerformLayout(); }
         }
 
         public CheckedListViewPosition Position
@@ -75,13 +52,6 @@ namespace JA.Framework.UIControls
         {
             get { return _readOnly; }
             set { _readOnly = value; }
-        }
-
-        /// <summary>The kind of text the list holds; kept for the application.</summary>
-        public StringTypeCast.EnumTypeValue TypeValue
-        {
-            get { return _typeValue; }
-            set { _typeValue = value; }
         }
 
         /// <summary>The id of the selected item, Guid.Empty for none.</summary>
@@ -177,10 +147,14 @@ namespace JA.Framework.UIControls
             }
         }
 
-        protected override void OnLayout(LayoutEventArgs e)
+        protected override int PositionValue
         {
-            base.OnLayout(e);
-            _list.Bounds = CaptionLayout.Arrange(ClientRectangle, _caption, CaptionLayout.SideOf((int)_position), _percentageLabel, CaptionLayout.DefaultCaptionHeight);
+            get { return (int)_position; }
+        }
+
+        protected override void ArrangeEditor(Rectangle bounds)
+        {
+            _list.Bounds = bounds;
         }
 
         private void List_ItemCheck(object sender, ItemCheckEventArgs e)

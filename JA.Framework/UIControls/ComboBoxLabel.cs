@@ -9,61 +9,23 @@ namespace JA.Framework.UIControls
     public enum ComboBoxPosition { Left, Right, Top, Bottom, Horizontal, Vertical }
 
     /// <summary>A caption and a combo box whose items are (id, text) pairs.</summary>
-    public class ComboBoxLabel : UserControl
+    public class ComboBoxLabel : CaptionedControl
     {
-        private readonly Label _caption = CaptionLayout.NewCaption();
         private readonly ComboBox _comboBox = new ComboBox();
         private ComboBoxPosition _position = ComboBoxPosition.Left;
-        private int _percentageLabel = 30;
-        private int _captionHeight = CaptionLayout.DefaultCaptionHeight;
         private ComboBoxStyle _dropDownStyle = ComboBoxStyle.DropDown;
         private bool _readOnly;
-        private StringTypeCast.EnumTypeValue _typeValue = StringTypeCast.EnumTypeValue.String;
 
         public ComboBoxLabel()
         {
-            Controls.Add(_comboBox);
-            Controls.Add(_caption);
+            AddEditor(_comboBox);
             Size = new Size(200, 21);
-        }
-
-        public string Caption
-        {
-            get { return _caption.Text; }
-            set { _caption.Text = value; }
-        }
-
-        public ContentAlignment CaptionAlignment
-        {
-            get { return _caption.TextAlign; }
-            set { _caption.TextAlign = value; }
-        }
-
-        /// <summary>Height of the caption when it is above or below the combo.</summary>
-        public int CaptionHeight
-        {
-            get { return _captionHeight; }
-            set { _captionHeight = value; PerformLayout(); }
-        }
-
-        /// <summary>Percentage of the width the caption takes when it is beside the combo.</summary>
-        public int PercentageLabel
-        {
-            get { return _percentageLabel; }
-            set { _percentageLabel = value; PerformLayout(); }
         }
 
         public ComboBoxPosition Position
         {
             get { return _position; }
             set { _position = value; PerformLayout(); }
-        }
-
-        /// <summary>The kind of text the combo holds; kept for the application.</summary>
-        public StringTypeCast.EnumTypeValue TypeValue
-        {
-            get { return _typeValue; }
-            set { _typeValue = value; }
         }
 
         /// <summary>The style asked for; while ReadOnly the combo is a DropDownList whatever this says.</summary>
@@ -130,16 +92,14 @@ namespace JA.Framework.UIControls
             get { return _comboBox; }
         }
 
-        /// <summary>Places the combo in the room the caption leaves.</summary>
-        protected virtual void ArrangeEditor(Rectangle bounds)
+        protected override int PositionValue
         {
-            _comboBox.Bounds = bounds;
+            get { return (int)_position; }
         }
 
-        protected override void OnLayout(LayoutEventArgs e)
+        protected override void ArrangeEditor(Rectangle bounds)
         {
-            base.OnLayout(e);
-            ArrangeEditor(CaptionLayout.Arrange(ClientRectangle, _caption, CaptionLayout.SideOf((int)_position), _percentageLabel, _captionHeight));
+            _comboBox.Bounds = bounds;
         }
 
         private void ApplyStyle()

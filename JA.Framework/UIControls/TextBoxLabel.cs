@@ -10,60 +10,22 @@ namespace JA.Framework.UIControls
     public enum TextBoxPosition { Left, Right, Top, Bottom, Horizontal, Vertical }
 
     /// <summary>A caption and a text box.</summary>
-    public class TextBoxLabel : UserControl
+    public class TextBoxLabel : CaptionedControl
     {
-        private readonly Label _caption = CaptionLayout.NewCaption();
         private readonly TextBox _textBox = new TextBox();
         private TextBoxPosition _position = TextBoxPosition.Left;
-        private int _percentageLabel = 30;
-        private int _captionHeight = CaptionLayout.DefaultCaptionHeight;
-        private StringTypeCast.EnumTypeValue _typeValue = StringTypeCast.EnumTypeValue.String;
 
         public TextBoxLabel()
         {
             _textBox.TextChanged += TextBox_TextChanged;
-            Controls.Add(_textBox);
-            Controls.Add(_caption);
+            AddEditor(_textBox);
             Size = new Size(200, 20);
-        }
-
-        public string Caption
-        {
-            get { return _caption.Text; }
-            set { _caption.Text = value; }
-        }
-
-        public ContentAlignment CaptionAlignment
-        {
-            get { return _caption.TextAlign; }
-            set { _caption.TextAlign = value; }
-        }
-
-        /// <summary>Height of the caption when it is above or below the box.</summary>
-        public int CaptionHeight
-        {
-            get { return _captionHeight; }
-            set { _captionHeight = value; PerformLayout(); }
-        }
-
-        /// <summary>Percentage of the width the caption takes when it is beside the box.</summary>
-        public int PercentageLabel
-        {
-            get { return _percentageLabel; }
-            set { _percentageLabel = value; PerformLayout(); }
         }
 
         public TextBoxPosition Position
         {
             get { return _position; }
             set { _position = value; PerformLayout(); }
-        }
-
-        /// <summary>The kind of text the box holds; kept for the application.</summary>
-        public StringTypeCast.EnumTypeValue TypeValue
-        {
-            get { return _typeValue; }
-            set { _typeValue = value; }
         }
 
         public bool HideSelection
@@ -130,10 +92,14 @@ namespace JA.Framework.UIControls
             set { _textBox.Text = value; }
         }
 
-        protected override void OnLayout(LayoutEventArgs e)
+        protected override int PositionValue
         {
-            base.OnLayout(e);
-            _textBox.Bounds = CaptionLayout.Arrange(ClientRectangle, _caption, CaptionLayout.SideOf((int)_position), _percentageLabel, _captionHeight);
+            get { return (int)_position; }
+        }
+
+        protected override void ArrangeEditor(Rectangle bounds)
+        {
+            _textBox.Bounds = bounds;
         }
 
         private void TextBox_TextChanged(object sender, EventArgs e)
