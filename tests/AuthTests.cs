@@ -79,12 +79,12 @@ namespace TestUI.Tests
             list.Items.Cast<ListViewItem>().First(row).Selected = true;
         }
 
-        // The user clicks the CheckedListBox inside a CheckedListViewLabel.
-        private static CheckedListBox Items(CheckedListViewLabel clv) => clv.Controls.OfType<CheckedListBox>().Single();
+        // The user clicks an item of the ListView inside a CheckedListViewLabel: its box or its text.
+        private static ListViewItem Item(CheckedListViewLabel clv, Guid id) => clv.Controls.OfType<ListView>().Single().Items[clv.ItemIDs.IndexOf(id)];
 
-        private static void Check(CheckedListViewLabel clv, Guid id, bool value) => Items(clv).SetItemChecked(clv.ItemIDs.IndexOf(id), value);
+        private static void Check(CheckedListViewLabel clv, Guid id, bool value) => Item(clv, id).Checked = value;
 
-        private static void Select(CheckedListViewLabel clv, Guid id) => Items(clv).SelectedIndex = clv.ItemIDs.IndexOf(id);
+        private static void Select(CheckedListViewLabel clv, Guid id) => Item(clv, id).Selected = true;
 
         [Fact]
         public void LoginAsksAgainUntilTheDataIsValidAndShowsTheUser()

@@ -15,10 +15,13 @@ namespace JA.Framework.UIControls
     /// <summary>The selected item changed; SelectedID already holds itemNewId.</summary>
     public delegate void CheckedListViewItemSelectedDelegate(object sender, Guid itemOldId, Guid itemNewId);
 
-    /// <summary>A caption and a checked list whose items are (id, text) pairs.</summary>
+    /// <summary>
+    /// A caption and a list of (id, text) items with check boxes: a click on an item's box checks
+    /// it, a click on its text selects it.
+    /// </summary>
     public class CheckedListViewLabel : CaptionedControl
     {
-        private readonly CheckedListBox _list = new CheckedListBox();
+        private readonly ListView _list = new ListView();
         private CheckedListViewPosition _position = CheckedListViewPosition.Left;
         private bool _readOnly;
         private Guid _selectedId = Guid.Empty;
@@ -33,8 +36,10 @@ namespace JA.Framework.UIControls
 
         public CheckedListViewLabel()
         {
-            _list.CheckOnClick = true;
-            _list.IntegralHeight = false;
+            _list.CheckBoxes = true;
+            _list.View = View.List;
+            _list.MultiSelect = false;
+            _list.HideSelection = false;
             _list.ItemCheck += List_ItemCheck;
             _list.SelectedIndexChanged += List_SelectedIndexChanged;
             AddEditor(_list);
@@ -60,7 +65,8 @@ namespace JA.Framework.UIControls
             get { return _selectedId; }
             set
             {
-                _list.SelectedIndex = IndexOf(value);
+                foreach (ListViewItem item in _list.Items)
+                    item.Selected = value != Guid.Empty && (Guid)item.Tag == value;
                 UpdateSelection();
             }
         }
@@ -68,26 +74,13 @@ namespace JA.Framework.UIControls
         /// <summary>The ids of all items, in list order.</summary>
         public IList<Guid> ItemIDs
         {
-            get
-            {
-                List<Guid> result = new List<Guid>();
-                foreach (Item item in _list.Items)
-                    result.Add(item.Id);
-                return result;
-            }
+            get { return IDs(false); }
         }
 
         /// <summary>The ids of the checked items, in list order.</summary>
         public IList<Guid> CheckedIDs
         {
-            get
-            {
-                List<Guid> result = new List<Guid>();
-                foreach (Item item in _list.Items)
-                    if (item.State == CheckState.Checked)
-                        result.Add(item.Id);
-                return result;
-            }
+            get { return IDs(true); }
         }
 
         /// <summary>Removes every item, raising no event.</summary>
@@ -111,9 +104,10 @@ namespace JA.Framework.UIControls
             _quiet++;
             try
             {
-                Item item = new Item(id, text);
-                item.State = isChecked ? CheckState.Checked : CheckState.Unchecked;
-                _list.Items.Add(item, isChecked);
+                ListViewItem item = new ListViewItem(text ?? string.Empty);
+                item.Tag = id;
+                item.Checked = isChecked;
+                _list.Items.Add(item);
             }
             finally
             {
@@ -124,22 +118,20 @@ namespace JA.Framework.UIControls
         /// <summary>Whether the item with that id is checked; false when no item has it.</summary>
         public bool GetChecked(Guid id)
         {
-            int index = IndexOf(id);
-            return index >= 0 && ((Item)_list.Items[index]).State == CheckState.Checked;
+            ListViewItem item = Find(id);
+            return item != null && item.Checked;
         }
 
         /// <summary>Checks or unchecks the item with that id, raising no event.</summary>
         public void SetChecked(Guid id, bool isChecked)
         {
-            int index = IndexOf(id);
-            if (index < 0)
+            ListViewItem item = Find(id);
+            if (item == null)
                 return;
-            CheckState state = isChecked ? CheckState.Checked : CheckState.Unchecked;
             _quiet++;
             try
             {
-                ((Item)_list.Items[index]).State = state;
-                _list.SetItemCheckState(index, state);
+                item.Checked = isChecked;
             }
             finally
             {
@@ -159,18 +151,15 @@ namespace JA.Framework.UIControls
 
         private void List_ItemCheck(object sender, ItemCheckEventArgs e)
         {
-            if (_quiet > 0 || e.Index < 0 || e.Index >= _list.Items.Count)
+            if (_quiet > 0 || e.Index < 0 || e.Index >= _list.Items.Count || e.NewValue == e.CurrentValue)
                 return;
             if (_readOnly)
             {
                 e.NewValue = e.CurrentValue;
                 return;
             }
-            Item item = (Item)_list.Items[e.Index];
-            CheckState old = item.State;
-            item.State = e.NewValue;
-            if (old != e.NewValue && OnItemCheckChanged != null)
-                OnItemCheckChanged(this, item.Id, old, e.NewValue);
+            if (OnItemCheckChanged != null)
+                OnItemCheckChanged(this, (Guid)_list.Items[e.Index].Tag, e.CurrentValue, e.NewValue);
         }
 
         private void List_SelectedIndexChanged(object sender, EventArgs e)
@@ -180,8 +169,7 @@ namespace JA.Framework.UIControls
 
         private void UpdateSelection()
         {
-            Item item = _list.SelectedItem as Item;
-            Guid newId = item == null ? Guid.Empty : item.Id;
+            Guid newId = _list.SelectedItems.Count == 0 ? Guid.Empty : (Guid)_list.SelectedItems[0].Tag;
             if (newId == _selectedId)
                 return;
             Guid oldId = _selectedId;
@@ -190,32 +178,21 @@ namespace JA.Framework.UIControls
                 OnItemSelected(this, oldId, newId);
         }
 
-        private int IndexOf(Guid id)
+        private IList<Guid> IDs(bool checkedOnly)
         {
-            if (id == Guid.Empty)
-                return -1;
-            for (int i = 0; i < _list.Items.Count; i++)
-                if (((Item)_list.Items[i]).Id == id)
-                    return i;
-            return -1;
+            List<Guid> result = new List<Guid>();
+            foreach (ListViewItem item in _list.Items)
+                if (!checkedOnly || item.Checked)
+                    result.Add((Guid)item.Tag);
+            return result;
         }
 
-        private sealed class Item
+        private ListViewItem Find(Guid id)
         {
-            public readonly Guid Id;
-            public readonly string Text;
-            public CheckState State;
-
-            public Item(Guid id, string text)
-            {
-                Id = id;
-                Text = text ?? string.Empty;
-            }
-
-            public override string ToString()
-            {
-                return Text;
-            }
+            foreach (ListViewItem item in _list.Items)
+                if ((Guid)item.Tag == id)
+                    return item;
+            return null;
         }
     }
 }
