@@ -111,33 +111,20 @@ namespace JA.Framework.UIHelpers
 
         private static Guid IdOf(object value)
         {
-            if (value is Guid)
-                return (Guid)value;
             IEntity entity = value as IEntity;
             return entity == null ? Guid.Empty : entity.Id;
         }
 
         private static object FromId(Guid id, Type propType)
         {
-            if (propType == typeof(Guid))
-                return id;
-            if (id == Guid.Empty)
-                return null;
-            return BLLFactory.Instance.GetAssociated(propType).GetDTO(id);
+            return id == Guid.Empty ? null : BLLFactory.Instance.GetAssociated(propType).GetDTO(id);
         }
 
         private static object FromText(string text, Type propType)
         {
-            if (propType == typeof(string))
-                return string.IsNullOrEmpty(text) ? null : text;
-            Type type = Nullable.GetUnderlyingType(propType) ?? propType;
             if (string.IsNullOrEmpty(text))
-                return type == propType && type.IsValueType ? Activator.CreateInstance(type) : null;
-            if (type == typeof(Guid))
-                return new Guid(text);
-            if (type.IsEnum)
-                return Enum.Parse(type, text, true);
-            return Convert.ChangeType(text, type, CultureInfo.CurrentCulture);
+                return propType.IsValueType ? Activator.CreateInstance(propType) : null;
+            return Convert.ChangeType(text, propType, CultureInfo.CurrentCulture);
         }
 
         private sealed class Binding
