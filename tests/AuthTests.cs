@@ -31,8 +31,6 @@ namespace TestUI.Tests
 
         private static T Get<T>(Guid id) => (T)App.BLL(typeof(T)).GetDTO(id);
 
-        private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-
         private static Control Field(Form form, string name) => App.Control<Control>(form, name);
 
         private static Action<FormLogin> Enter(string userName, string password) => f =>
@@ -57,7 +55,7 @@ namespace TestUI.Tests
 
         private static SysRoles RoleOn(SysModulos module, bool visible, bool readOnly)
         {
-            SysRoles role = new SysRoles { Descripcion = Unique("rol") };
+            SysRoles role = new SysRoles { Descripcion = App.Unique("rol") };
             if (module != null)
                 role.RolesModulosRel.Add(new SysRolesModulosRel { Rol = role, Modulo = module, EsVisible = visible, EsSoloLectura = readOnly });
             return role;
@@ -65,12 +63,10 @@ namespace TestUI.Tests
 
         private static SysUsuarios UserWith(params SysRoles[] roles)
         {
-            SysUsuarios user = new SysUsuarios { UserName = Unique("usr"), Password = "pw" };
+            SysUsuarios user = new SysUsuarios { UserName = App.Unique("usr"), Password = "pw" };
             user.Roles.AddRange(roles);
             return user;
         }
-
-        private static List<string> Rows(Form screen) => App.Control<ListView>(screen, "lvwData").Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
 
         private static void SelectRow(Form screen, Func<ListViewItem, bool> row)
         {
@@ -143,7 +139,7 @@ namespace TestUI.Tests
             App.Start();
             App.LogIn("admin", "admin");
             SysRoles role = Stored(RoleOn(null, false, false));
-            string name = Unique("usr");
+            string name = App.Unique("usr");
             try
             {
                 using (Dialogs dialogs = new Dialogs())
@@ -180,7 +176,7 @@ namespace TestUI.Tests
                     App.LogIn("admin", "admin");
 
                     App.Click(screen, "btnEliminar");
-                    Assert.DoesNotContain(name, Rows(screen));
+                    Assert.DoesNotContain(name, App.Rows(screen));
                     Assert.Null(Get<SysUsuarios>(stored.Id));
                     Assert.Empty(dialogs.Unexpected);
                 }
@@ -214,7 +210,7 @@ namespace TestUI.Tests
 
                     App.Click(screen, "btnNuevo");
                     role = (SysRoles)screen.CurrentDTO;
-                    string description = Unique("rol");
+                    string description = App.Unique("rol");
                     Field(screen, "txtDescripcion").Text = description;
                     Check(modules, ID_SYSTEM, true);
                     Check(modules, ID_CLIENTES, true);
@@ -271,7 +267,7 @@ namespace TestUI.Tests
             App.Start();
             SysRoles role = Stored(RoleOn(Get<SysModulos>(ID_CLIENTES), true, true));
             SysUsuarios user = Stored(UserWith(role));
-            Clientes own = All<Clientes>().Any() ? null : Stored(new Clientes { Codigo = Unique("C") });
+            Clientes own = All<Clientes>().Any() ? null : Stored(new Clientes { Codigo = App.Unique("C") });
             Clientes client = All<Clientes>().First();
             int count = App.BLL(typeof(Clientes)).ListCount();
             try
@@ -284,7 +280,7 @@ namespace TestUI.Tests
                     Button save = App.Control<Button>(screen, "btnGuardar");
                     App.Click(screen, "btnNuevo");
                     Assert.True(save.Enabled);
-                    Field(screen, "txtCodigo").Text = Unique("C");
+                    Field(screen, "txtCodigo").Text = App.Unique("C");
                     App.Click(screen, "btnGuardar");
                     Assert.True(save.Enabled);
                     App.Click(screen, "btnCancelar");

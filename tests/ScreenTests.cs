@@ -30,8 +30,6 @@ namespace TestUI.Tests
             GlobalController.Instance.LoginController.LogOut();
         }
 
-        private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-
         private static T Show<T>(T form) where T : Form
         {
             form.Show();
@@ -44,8 +42,6 @@ namespace TestUI.Tests
         private static string Get(Control form, string name) => App.Control<Control>(form, name).Text;
 
         private static ListView List(Form form) => App.Control<ListView>(form, "lvwData");
-
-        private static string[] Rows(Form form) => List(form).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
 
         private static void Select(Form form, string row) => List(form).Items.Cast<ListViewItem>().Single(i => i.Text == row).Selected = true;
 
@@ -106,7 +102,7 @@ namespace TestUI.Tests
 
         private static Clientes NewClient(string apellido, params IPersistent[] items)
         {
-            Clientes client = new Clientes { Codigo = Unique("C"), Apellido = apellido, Nombre = "N" };
+            Clientes client = new Clientes { Codigo = App.Unique("C"), Apellido = apellido, Nombre = "N" };
             foreach (IPersistent item in items)
             {
                 if (item is Telefonos) client.Telefonos.Add(item);
@@ -134,7 +130,7 @@ namespace TestUI.Tests
                 Set(f, "txtCodigo", "S1"); Set(f, "txtRazonSocial", "ACME SA");
                 App.Click(f, "btnGuardar");
 
-                Assert.Equal(new[] { "ACME SA", "Pérez, Ana" }, Rows(f).OrderBy(r => r));
+                Assert.Equal(new[] { "ACME SA", "Pérez, Ana" }, App.Rows(f).OrderBy(r => r));
                 ListViewItem row = List(f).Items.Cast<ListViewItem>().Single(i => i.Text == "Pérez, Ana");
                 Assert.Equal(new[] { "20-1", "27-1" }, new[] { row.SubItems[1].Text, row.SubItems[2].Text });
 
@@ -144,7 +140,7 @@ namespace TestUI.Tests
                 App.Click(f, "btnModificar");
                 Set(f, "txtNombre", "Eva");
                 App.Click(f, "btnGuardar");
-                Assert.Contains("Pérez, Eva", Rows(f));
+                Assert.Contains("Pérez, Eva", App.Rows(f));
                 Assert.Equal("Eva", Stored<Clientes>(perez).Nombre);
 
                 App.Click(f, "btnModificar");
@@ -154,7 +150,7 @@ namespace TestUI.Tests
                 Assert.Equal("Eva", Stored<Clientes>(perez).Nombre);
 
                 App.Click(f, "btnEliminar");
-                Assert.Equal(new[] { "ACME SA" }, Rows(f));
+                Assert.Equal(new[] { "ACME SA" }, App.Rows(f));
                 Assert.Null(Stored<Clientes>(perez));
             }
             App.DeleteAll(typeof(Clientes));
@@ -164,7 +160,7 @@ namespace TestUI.Tests
         public void TipoAndCategoriaListTheirEntitiesAndTheCategoryScreenAddsOne()
         {
             App.DeleteAll(typeof(Clientes));
-            string category = Unique("Cat");
+            string category = App.Unique("Cat");
             using (ClientesABM f = Show(new ClientesABM()))
             {
                 ComboBoxLabel tipo = App.Control<ComboBoxLabel>(f, "cmbClienteTipo");
@@ -187,7 +183,7 @@ namespace TestUI.Tests
                 }
                 Assert.Contains(category, Items(categoria));
 
-                Set(f, "txtCodigo", Unique("C"));
+                Set(f, "txtCodigo", App.Unique("C"));
                 tipo.SelectedID = ClienteTipos.ID_PERSONAJURIDICA;
                 ClienteCategorias added = App.BLL(typeof(ClienteCategorias)).List().Cast<ClienteCategorias>().Single(c => c.Descripcion == category);
                 categoria.SelectedID = added.Id;
@@ -228,7 +224,7 @@ namespace TestUI.Tests
                     Select(f, "A, N");
                     using (Form screen = Opened(f, child.Item2, child.Item1))
                     {
-                        Assert.Empty(Rows(screen));
+                        Assert.Empty(App.Rows(screen));
                         App.Click(screen, "btnNuevo");
                         Set(screen, child.Item3, "new " + child.Item2);
                         if (child.Item1 == typeof(DireccionesABM))
@@ -238,11 +234,11 @@ namespace TestUI.Tests
                             localidad.SelectedID = rioCuarto;
                         }
                         App.Click(screen, "btnGuardar");
-                        Assert.Equal(new[] { "new " + child.Item2 }, Rows(screen));
+                        Assert.Equal(new[] { "new " + child.Item2 }, App.Rows(screen));
                     }
                     Select(f, "B, N");
                     using (Form screen = Opened(f, child.Item2, child.Item1))
-                        Assert.Equal(new[] { child.Item4 }, Rows(screen));
+                        Assert.Equal(new[] { child.Item4 }, App.Rows(screen));
                 }
             }
             Clientes storedA = Stored<Clientes>(a.Id);
@@ -259,7 +255,7 @@ namespace TestUI.Tests
         public void CategoriasAddsEditsAndDeletesCategories()
         {
             OpensFromMain<ClienteCategoriasABM>("btnClientesCategorias");
-            string name = Unique("Cat"), renamed = Unique("Cat");
+            string name = App.Unique("Cat"), renamed = App.Unique("Cat");
             using (ClienteCategoriasABM f = Show(new ClienteCategoriasABM()))
             {
                 App.Click(f, "btnNuevo");
@@ -267,19 +263,19 @@ namespace TestUI.Tests
                 App.Control<CheckBox>(f, "chkEsDefault").Checked = true;
                 App.Click(f, "btnGuardar");
                 Guid id = f.CurrentDTO.Id;
-                Assert.Contains(name, Rows(f));
+                Assert.Contains(name, App.Rows(f));
                 Assert.True(Stored<ClienteCategorias>(id).EsDefault);
 
                 App.Click(f, "btnModificar");
                 Set(f, "txtDescripcion", renamed);
                 App.Control<CheckBox>(f, "chkEsDefault").Checked = false;
                 App.Click(f, "btnGuardar");
-                Assert.Contains(renamed, Rows(f));
+                Assert.Contains(renamed, App.Rows(f));
                 Assert.Equal(renamed, Stored<ClienteCategorias>(id).Descripcion);
                 Assert.False(Stored<ClienteCategorias>(id).EsDefault);
 
                 App.Click(f, "btnEliminar");
-                Assert.DoesNotContain(renamed, Rows(f));
+                Assert.DoesNotContain(renamed, App.Rows(f));
                 Assert.Null(Stored<ClienteCategorias>(id));
             }
         }
@@ -305,10 +301,10 @@ namespace TestUI.Tests
                 App.Click(f, "btnNuevo");
                 Set(f, "txtCodigo", "F1"); Set(f, "txtRazonSocial", "Full SA");
                 App.Click(f, "btnGuardar");
-                Assert.Contains("Full SA", Rows(f));
+                Assert.Contains("Full SA", App.Rows(f));
                 Assert.Equal("F1", Stored<Clientes>(f.CurrentDTO.Id).Codigo);
                 App.Click(f, "btnEliminar");
-                Assert.DoesNotContain("Full SA", Rows(f));
+                Assert.DoesNotContain("Full SA", App.Rows(f));
             }
             Clean();
         }
@@ -328,7 +324,7 @@ namespace TestUI.Tests
         [Fact]
         public void AnUnexpectedErrorIsShownWithTheScreenTitleAndTheScreenStaysUsable()
         {
-            string name = Unique("Cat");
+            string name = App.Unique("Cat");
             using (FailingCategoriasABM f = Show(new FailingCategoriasABM()))
             {
                 f.Text = "Categorías";
@@ -339,7 +335,7 @@ namespace TestUI.Tests
 
                 f.Fail = false;
                 App.Click(f, "btnGuardar");
-                Assert.Contains(name, Rows(f));
+                Assert.Contains(name, App.Rows(f));
                 App.Click(f, "btnEliminar");
             }
         }
@@ -428,7 +424,7 @@ namespace TestUI.Tests
                 Assert.Equal(new[] { "Valor: Required" }, ValidationErrors(() => App.Click(f, "btnGuardar")));
                 App.Click(f, "btnCancelar");
                 Assert.Equal("111", client.Telefonos.Cast<Telefonos>().Single().Valor);
-                Assert.Equal(new[] { "111" }, Rows(f));
+                Assert.Equal(new[] { "111" }, App.Rows(f));
 
                 Select(f, "111");
                 App.Click(f, "btnEliminar");

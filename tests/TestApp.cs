@@ -100,6 +100,17 @@ namespace TestUI.Tests
             return (T)parent.Controls.Find(name, true)[0];
         }
 
+        public static string Unique(string prefix)
+        {
+            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        /// <summary>The texts of a list screen's rows.</summary>
+        public static string[] Rows(Form screen)
+        {
+            return Control<ListView>(screen, "lvwData").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+        }
+
         public static void Click(Control parent, string name)
         {
             Control<Button>(parent, name).PerformClick();
