@@ -302,6 +302,7 @@ namespace TestUI.Tests
                 Set(f, "txtCodigo", "F1"); Set(f, "txtRazonSocial", "Full SA");
                 App.Click(f, "btnGuardar");
                 Assert.Contains("Full SA", App.Rows(f));
+                Assert.Empty(App.Control<ListView>(f, "lvwDirecciones").Items);
                 Assert.Equal("F1", Stored<Clientes>(f.CurrentDTO.Id).Codigo);
                 App.Click(f, "btnEliminar");
                 Assert.DoesNotContain("Full SA", App.Rows(f));
