@@ -16,9 +16,15 @@ namespace TestUI.DTO
         public string CUIL { get; set; }
         public ClienteTipos ClienteTipo { get; set; }
         public ClienteCategorias ClienteCategoria { get; set; }
-        public EntityList Direcciones { get; } = new EntityList(typeof(Direcciones));
-        public EntityList Telefonos { get; } = new EntityList(typeof(Telefonos));
-        public EntityList EMails { get; } = new EntityList(typeof(EMails));
+        private readonly EntityList _direcciones = new EntityList(typeof(Direcciones));
+        [Owned]
+        public EntityList Direcciones { get { return _direcciones; } }
+        private readonly EntityList _telefonos = new EntityList(typeof(Telefonos));
+        [Owned]
+        public EntityList Telefonos { get { return _telefonos; } }
+        private readonly EntityList _eMails = new EntityList(typeof(EMails));
+        [Owned]
+        public EntityList EMails { get { return _eMails; } }
 
         public static ClientesMetadata GetMetadata()
         {

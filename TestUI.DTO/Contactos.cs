@@ -9,7 +9,9 @@ namespace TestUI.DTO
 
         public string Valor { get; set; }
         public Localidades Localidad { get; set; }
-        public EntityList Telefonos { get; } = new EntityList(typeof(Telefonos));
+        private readonly EntityList _telefonos = new EntityList(typeof(Telefonos));
+        [Owned]
+        public EntityList Telefonos { get { return _telefonos; } }
 
         public static DireccionesMetadata GetMetadata()
         {

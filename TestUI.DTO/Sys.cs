@@ -18,14 +18,17 @@ namespace TestUI.DTO
         public string FirstName { get; set; }
         public string LastName { get; set; }
         public bool IsSuperUser { get; set; }
-        public EntityList Roles { get; } = new EntityList(typeof(SysRoles));
+        private readonly EntityList _roles = new EntityList(typeof(SysRoles));
+        public EntityList Roles { get { return _roles; } }
     }
 
     public class SysRoles : DTOBase
     {
         public string Descripcion { get; set; }
         public bool IsSuperRole { get; set; }
-        public EntityList RolesModulosRel { get; } = new EntityList(typeof(SysRolesModulosRel));
+        private readonly EntityList _rolesModulosRel = new EntityList(typeof(SysRolesModulosRel));
+        [Owned]
+        public EntityList RolesModulosRel { get { return _rolesModulosRel; } }
     }
 
     public class SysModulos : DTOBase, IModule
@@ -35,8 +38,9 @@ namespace TestUI.DTO
         public static readonly Guid ID_DATOSPOSTALES = new Guid("5b0c9e20-0000-4000-8000-000000000003");
 
         public string Descripcion { get; set; }
+        private readonly EntityList _moduloSysModulosDTO = new EntityList(typeof(SysModulosDTO));
         /// <summary>The DTO types of the module, each by its FullName.</summary>
-        public EntityList ModuloSysModulosDTO { get; } = new EntityList(typeof(SysModulosDTO));
+        public EntityList ModuloSysModulosDTO { get { return _moduloSysModulosDTO; } }
     }
 
     public class SysModulosDTO : DTOBase

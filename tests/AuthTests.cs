@@ -161,9 +161,9 @@ namespace TestUI.Tests
                     Assert.Equal(new[] { role.Id }, stored.Roles.Cast<SysRoles>().Select(r => r.Id));
 
                     SelectRow(screen, r => r.Text == "admin");
-                    Assert.False(roles.GetChecked(role.Id));
+                    Assert.DoesNotContain(role.Id, roles.CheckedIDs);
                     SelectRow(screen, r => r.Text == name);
-                    Assert.True(roles.GetChecked(role.Id));
+                    Assert.Contains(role.Id, roles.CheckedIDs);
                     Assert.Equal("Ana", Field(screen, "txtFirstName").Text);
 
                     App.Click(screen, "btnModificar");
@@ -178,6 +178,9 @@ namespace TestUI.Tests
                     App.Click(screen, "btnEliminar");
                     Assert.DoesNotContain(name, App.Rows(screen));
                     Assert.Null(Get<SysUsuarios>(stored.Id));
+                    Assert.NotNull(Get<SysRoles>(role.Id));
+                    Assert.Equal(new[] { "", "" }, new[] { Field(screen, "txtUserName").Text, Field(screen, "txtFirstName").Text });
+                    Assert.Empty(roles.CheckedIDs);
                     Assert.Empty(dialogs.Unexpected);
                 }
             }
@@ -250,7 +253,14 @@ namespace TestUI.Tests
                     Assert.True(access.Enabled && visible.Checked && readOnly.Checked);
                     rel = (SysRolesModulosRel)Assert.Single(((SysRoles)screen.CurrentDTO).RolesModulosRel);
                     Assert.True(rel.EsVisible && rel.EsSoloLectura);
-                    App.Click(screen, "btnCancelar");
+
+                    // An unchecked module's relation is deleted; Eliminar blanks the fields.
+                    Check(modules, ID_CLIENTES, false);
+                    App.Click(screen, "btnGuardar");
+                    Assert.Null(Get<SysRolesModulosRel>(rel.Id));
+                    App.Click(screen, "btnEliminar");
+                    Assert.Equal("", Field(screen, "txtDescripcion").Text);
+                    Assert.Empty(modules.CheckedIDs);
                     Assert.Empty(dialogs.Unexpected);
                 }
             }

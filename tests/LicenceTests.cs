@@ -141,10 +141,23 @@ namespace TestUI.Tests
             Assert.True(probe.Limited(Module(SysModulos.ID_DATOSPOSTALES)));
             Assert.False(probe.Limited(Module(Guid.NewGuid())));
 
-            Assert.Equal(App.BLL(typeof(SysUsuarios)).ListCount(), probe.CountOf(Module(SysModulos.ID_SYSTEM)));
-            Assert.Equal(App.BLL(typeof(Direcciones)).ListCount(), probe.CountOf(Module(SysModulos.ID_DATOSPOSTALES)));
+            App.DeleteAll(typeof(Clientes));
+            App.DeleteAll(typeof(Direcciones));
+            foreach (SysUsuarios user in App.BLL(typeof(SysUsuarios)).List())
+                if (user.UserName != "admin")
+                    App.BLL(typeof(SysUsuarios)).Delete(user);
+            Clientes withAddresses = new Clientes { Codigo = "C1" };
+            for (int i = 0; i < 3; i++)
+                withAddresses.Direcciones.Add(new Direcciones { Valor = "Calle " + i });
+            Assert.True(App.BLL(typeof(Clientes)).Persist(withAddresses));
+            Assert.True(App.BLL(typeof(Clientes)).Persist(new Clientes { Codigo = "C2" }));
+
+            Assert.Equal(1, probe.CountOf(Module(SysModulos.ID_SYSTEM)));
+            Assert.Equal(2, probe.CountOf(Module(SysModulos.ID_CLIENTES)));
+            Assert.Equal(3, probe.CountOf(Module(SysModulos.ID_DATOSPOSTALES)));
             Assert.Equal(-1, probe.CountOf(Module(Guid.NewGuid())));
             Assert.Throws<InvalidNullParameterException>(() => probe.Limited(null));
+            App.DeleteAll(typeof(Clientes));
         }
 
         /// <summary>Moves the licence file's first-run date back by days.</summary>

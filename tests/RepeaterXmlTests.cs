@@ -174,20 +174,26 @@ namespace TestUI.Tests
         {
             App.Start();
             App.DeleteAll(typeof(Clientes));
+            App.DeleteAll(typeof(Direcciones));
             Clientes cliente = new Clientes { Codigo = "G1" };
             cliente.Direcciones.Add(new Direcciones { Valor = "D1", Localidad = new Localidades { Valor = "L1" } });
             cliente.Direcciones.Add(new Direcciones { Valor = "D2" });
             Assert.True(BLLPersistent.AnalizeAndPersistDTO(cliente));
 
             Clientes stored = (Clientes)App.BLL(typeof(Clientes)).GetDTO(cliente.Id);
+            ((Direcciones)stored.Direcciones[0]).Valor = "D1b";
             ((Direcciones)stored.Direcciones[0]).Localidad.Valor = "L1b";
             stored.Direcciones.RemoveAt(1);
             stored.Nombre = "N";
             Assert.True(BLLPersistent.AnalizeAndPersistDTO(stored));
 
+            // Owned addresses are updated and the one taken out is deleted; the stored locality it
+            // refers to is not overwritten.
             Clientes again = (Clientes)App.BLL(typeof(Clientes)).GetDTO(cliente.Id);
             Assert.Equal("N", again.Nombre);
-            Assert.Equal("L1b", ((Direcciones)again.Direcciones.Cast<Direcciones>().Single()).Localidad.Valor);
+            Direcciones kept = again.Direcciones.Cast<Direcciones>().Single();
+            Assert.Equal(new[] { "D1b", "L1" }, new[] { kept.Valor, kept.Localidad.Valor });
+            Assert.Equal(1, App.BLL(typeof(Direcciones)).ListCount());
             Assert.Equal(1, App.BLL(typeof(Clientes)).ListCount());
             Assert.Throws<EntityNotFoundException>(() => App.BLL(typeof(Clientes)).GetDTO(Guid.NewGuid(), true));
         }

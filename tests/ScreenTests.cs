@@ -215,10 +215,22 @@ namespace TestUI.Tests
         {
             Clean();
             Clientes a = NewClient("A");
-            Clientes b = NewClient("B", new Telefonos { Valor = "tel B" }, new EMails { Valor = "mail B" }, new Direcciones { Valor = "dir B" });
+            a.ClienteCategoria = new ClienteCategorias { Descripcion = App.Unique("Cat") };
+            Assert.True(App.BLL(typeof(Clientes)).Persist(a));
+            Direcciones addressB = new Direcciones { Valor = "dir B" };
+            addressB.Telefonos.Add(new Telefonos { Valor = "tel dir B" });
+            Clientes b = NewClient("B", new Telefonos { Valor = "tel B" }, new EMails { Valor = "mail B" }, addressB);
             Guid rioCuarto = new Guid("7c2d3e42-0000-4000-8000-000000000002");
+            ClienteCategorias renamed = Stored<ClienteCategorias>(a.ClienteCategoria.Id);
             using (ClientesABM f = Show(new ClientesABM()))
             {
+                // Child screens open only for a stored client; a child save keeps what another screen stored.
+                Assert.False(App.Control<Button>(f, "btnTelefonos").Enabled);
+                App.Click(f, "btnNuevo");
+                Assert.False(App.Control<Button>(f, "btnDirecciones").Enabled);
+                App.Click(f, "btnCancelar");
+                renamed.Descripcion += " X";
+                Assert.True(App.BLL(typeof(ClienteCategorias)).Persist(renamed));
                 foreach (var child in new[] { (typeof(TelefonosABM), "btnTelefonos", "txtTelefono", "tel B"), (typeof(EMailsABM), "btnEMails", "txtEMail", "mail B"), (typeof(DireccionesABM), "btnDirecciones", "txtDireccion", "dir B") })
                 {
                     Select(f, "A, N");
@@ -240,14 +252,20 @@ namespace TestUI.Tests
                     using (Form screen = Opened(f, child.Item2, child.Item1))
                         Assert.Equal(new[] { child.Item4 }, App.Rows(screen));
                 }
+                // Eliminar deletes the client's items with it and blanks the fields.
+                App.Click(f, "btnEliminar");
+                Assert.Equal("", Get(f, "txtApellido"));
+                Assert.False(App.Control<Button>(f, "btnEMails").Enabled);
             }
+            Assert.Equal(new[] { 1, 1, 1 }, new[] { typeof(Telefonos), typeof(EMails), typeof(Direcciones) }.Select(t => App.BLL(t).ListCount()));
+            Assert.Equal(renamed.Descripcion, Stored<ClienteCategorias>(renamed.Id).Descripcion);
+            App.BLL(typeof(ClienteCategorias)).Delete(renamed);
             Clientes storedA = Stored<Clientes>(a.Id);
             Assert.Equal("new btnTelefonos", storedA.Telefonos.Cast<Telefonos>().Single().Valor);
             Assert.Equal("new btnEMails", storedA.EMails.Cast<EMails>().Single().Valor);
             Direcciones address = storedA.Direcciones.Cast<Direcciones>().Single();
             Assert.Equal("new btnDirecciones", address.Valor);
             Assert.Equal(rioCuarto, address.Localidad.Id);
-            Assert.Single(Stored<Clientes>(b.Id).Telefonos);
             Clean();
         }
 
@@ -306,6 +324,9 @@ namespace TestUI.Tests
                 Assert.Equal("F1", Stored<Clientes>(f.CurrentDTO.Id).Codigo);
                 App.Click(f, "btnEliminar");
                 Assert.DoesNotContain("Full SA", App.Rows(f));
+                Select(f, "Dir, N");
+                App.Click(f, "btnEliminar");
+                Assert.Empty(App.Control<ListView>(f, "lvwDirecciones").Items);
             }
             Clean();
         }

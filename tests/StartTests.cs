@@ -70,9 +70,8 @@ namespace TestUI.Tests
         {
             repClientes report = Assert.IsType<repClientes>(new CachedrepClientes().CreateReport());
 
-            Assert.Equal(
-                new[] { AreaSectionKind.ReportHeader, AreaSectionKind.PageHeader, AreaSectionKind.Detail, AreaSectionKind.ReportFooter, AreaSectionKind.PageFooter },
-                new[] { report.Section1, report.Section2, report.Section3, report.Section4, report.Section5 }.Select(s => s.Kind).ToArray());
+            Assert.Equal(report.ReportDefinition.Sections,
+                new[] { report.Section1, report.Section2, report.Section3, report.Section4, report.Section5 });
         }
     }
 }

@@ -13,7 +13,6 @@ namespace JA.Framework.Authorizations
 
     public interface IModulesController
     {
-        IList<IModule> Modules { get; }
         /// <summary>The module that holds dtoType, or null.</summary>
         IModule GetModuleOf(Type dtoType);
     }

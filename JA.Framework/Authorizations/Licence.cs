@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Configuration;
 using System.IO;
 using JA.Framework.Authorizations.Data;
@@ -91,7 +90,7 @@ namespace JA.Framework.Authorizations.Common
     }
 
     /// <summary>
-    /// While not full, each limited module holds at most EntityMaxCount entities, as
+    /// While not full, each limited module holds at most entityMaxCount entities, as
     /// GetEntityCountOf counts them: new entities that take a module past it are refused.
     /// </summary>
     public abstract class AbstractLicenceControllerEntityLimiter : AbstractLicenceController
@@ -105,18 +104,18 @@ namespace JA.Framework.Authorizations.Common
             _entityMaxCount = entityMaxCount;
         }
 
-        public int EntityMaxCount
-        {
-            get { return _entityMaxCount; }
-        }
-
         public override bool CanStoreNew(IEnumerable<Type> dtoTypes)
         {
             IModulesController modules = GlobalController.Instance.ModulesController;
             if (IsFull || modules == null)
                 return true;
-            foreach (IModule module in dtoTypes.Select(modules.GetModuleOf).Where(m => m != null).Distinct())
+            List<IModule> asked = new List<IModule>();
+            foreach (Type dtoType in dtoTypes)
             {
+                IModule module = modules.GetModuleOf(dtoType);
+                if (module == null || asked.Contains(module))
+                    continue;
+                asked.Add(module);
                 if (IsEntityCountLimitedIn(module) && GetEntityCountOf(module) > _entityMaxCount)
                 {
                     EntityMaxCountReached(module);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using JA.Framework.Authorizations;
 using JA.Framework.Controller;
 using JA.Framework.DAL;
@@ -96,7 +95,11 @@ namespace JA.Framework.BLL
         private static bool CanStoreNew(IList<IEntity> added)
         {
             ILicenceController licence = GlobalController.Instance.LicenceController;
-            return licence == null || licence.CanStoreNew(added.Select(dto => dto.GetType()).Distinct());
+            List<Type> dtoTypes = new List<Type>();
+            foreach (IEntity dto in added)
+                if (!dtoTypes.Contains(dto.GetType()))
+                    dtoTypes.Add(dto.GetType());
+            return licence == null || licence.CanStoreNew(dtoTypes);
         }
     }
 

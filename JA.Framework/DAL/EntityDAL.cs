@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
-using System.Linq;
 using System.Reflection;
 using JA.Framework.DTO;
 using Npgsql;
@@ -40,42 +39,53 @@ namespace JA.Framework.DAL
     /// <summary>
     /// Plain tables: one per DTO type, named as the type, with a uuid "Id", one column per value
     /// property, one uuid column per reference, and a link table "Type_List" ("OwnerId", "ItemId")
-    /// per list property. Loads and stores whole graphs.
+    /// per list property. Loads and stores whole graphs; the items of an [Owned] list are stored
+    /// and deleted with their owner.
     /// </summary>
     public static class EntityDAL
     {
         /// <summary>The type whose table holds dtoType: the class right below DTOBase.</summary>
-        public static Type TableOf(Type dtoType)
+        private static Type TableOf(Type dtoType)
         {
             while (dtoType.BaseType != null && dtoType.BaseType != typeof(DTOBase) && typeof(IEntity).IsAssignableFrom(dtoType.BaseType))
                 dtoType = dtoType.BaseType;
             return dtoType;
         }
 
-        private static string Q(string name)
+        private static string Quote(string name)
         {
             return "\"" + name + "\"";
         }
 
         private static string LinkTable(Type owner, PropertyInfo list)
         {
-            return Q(TableOf(owner).Name + "_" + list.Name);
+            return Quote(TableOf(owner).Name + "_" + list.Name);
+        }
+
+        private static Type ItemTypeOf(Type owner, PropertyInfo list)
+        {
+            return ((EntityList)list.GetValue(Activator.CreateInstance(owner), null)).ItemType;
+        }
+
+        private static bool IsOwned(PropertyInfo list)
+        {
+            return list.IsDefined(typeof(OwnedAttribute), true);
         }
 
         public static IEntity Load(Type dtoType, Guid id)
         {
-            using (NpgsqlConnection c = Database.Open(null))
-                return Load(c, dtoType, id, new Dictionary<Guid, IEntity>());
+            using (NpgsqlConnection connection = Database.Open(null))
+                return Load(connection, dtoType, id, new Dictionary<Guid, IEntity>());
         }
 
         public static IList List(Type dtoType)
         {
             ArrayList result = new ArrayList();
-            using (NpgsqlConnection c = Database.Open(null))
+            using (NpgsqlConnection connection = Database.Open(null))
             {
                 Dictionary<Guid, IEntity> loaded = new Dictionary<Guid, IEntity>();
-                foreach (Guid id in Ids(c, "SELECT \"Id\" FROM " + Q(TableOf(dtoType).Name)))
-                    result.Add(Load(c, dtoType, id, loaded));
+                foreach (Guid id in Ids(connection, "SELECT \"Id\" FROM " + Quote(TableOf(dtoType).Name)))
+                    result.Add(Load(connection, dtoType, id, loaded));
             }
             return result;
         }
@@ -85,37 +95,37 @@ namespace JA.Framework.DAL
         {
             if (_saving != null)
                 return Count(_saving, dtoType);
-            using (NpgsqlConnection c = Database.Open(null))
-                return Count(c, dtoType);
+            using (NpgsqlConnection connection = Database.Open(null))
+                return Count(connection, dtoType);
         }
 
-        private static int Count(NpgsqlConnection c, Type dtoType)
+        private static int Count(NpgsqlConnection connection, Type dtoType)
         {
-            return Convert.ToInt32(Database.Command(c, "SELECT count(*) FROM " + Q(TableOf(dtoType).Name)).ExecuteScalar());
+            return Convert.ToInt32(Database.Command(connection, "SELECT count(*) FROM " + Quote(TableOf(dtoType).Name)).ExecuteScalar());
         }
 
-        private static List<Guid> Ids(NpgsqlConnection c, string sql, params object[] values)
+        private static List<Guid> Ids(NpgsqlConnection connection, string sql, params object[] values)
         {
             List<Guid> ids = new List<Guid>();
-            using (NpgsqlDataReader r = Database.Command(c, sql, values).ExecuteReader())
-                while (r.Read())
-                    ids.Add(r.GetGuid(0));
+            using (NpgsqlDataReader reader = Database.Command(connection, sql, values).ExecuteReader())
+                while (reader.Read())
+                    ids.Add(reader.GetGuid(0));
             return ids;
         }
 
-        private static IEntity Load(NpgsqlConnection c, Type dtoType, Guid id, Dictionary<Guid, IEntity> loaded)
+        private static IEntity Load(NpgsqlConnection connection, Type dtoType, Guid id, Dictionary<Guid, IEntity> loaded)
         {
             IEntity entity;
             if (loaded.TryGetValue(id, out entity))
                 return entity;
 
             Dictionary<string, object> row = new Dictionary<string, object>();
-            using (NpgsqlDataReader r = Database.Command(c, "SELECT * FROM " + Q(TableOf(dtoType).Name) + " WHERE \"Id\" = @p0", id).ExecuteReader())
+            using (NpgsqlDataReader reader = Database.Command(connection, "SELECT * FROM " + Quote(TableOf(dtoType).Name) + " WHERE \"Id\" = @p0", id).ExecuteReader())
             {
-                if (!r.Read())
+                if (!reader.Read())
                     return null;
-                for (int i = 0; i < r.FieldCount; i++)
-                    row[r.GetName(i)] = r.IsDBNull(i) ? null : r.GetValue(i);
+                for (int i = 0; i < reader.FieldCount; i++)
+                    row[reader.GetName(i)] = reader.IsDBNull(i) ? null : reader.GetValue(i);
             }
 
             entity = (IEntity)Activator.CreateInstance(dtoType);
@@ -128,13 +138,13 @@ namespace JA.Framework.DAL
                     p.SetValue(entity, row[p.Name], null);
             foreach (PropertyInfo p in props.References)
                 if (row.ContainsKey(p.Name) && row[p.Name] != null)
-                    p.SetValue(entity, Load(c, p.PropertyType, (Guid)row[p.Name], loaded), null);
+                    p.SetValue(entity, Load(connection, p.PropertyType, (Guid)row[p.Name], loaded), null);
             foreach (PropertyInfo p in props.Lists)
             {
                 EntityList list = (EntityList)p.GetValue(entity, null);
-                foreach (Guid itemId in Ids(c, "SELECT \"ItemId\" FROM " + LinkTable(dtoType, p) + " WHERE \"OwnerId\" = @p0", id))
+                foreach (Guid itemId in Ids(connection, "SELECT \"ItemId\" FROM " + LinkTable(dtoType, p) + " WHERE \"OwnerId\" = @p0", id))
                 {
-                    IEntity item = Load(c, list.ItemType, itemId, loaded);
+                    IEntity item = Load(connection, list.ItemType, itemId, loaded);
                     if (item != null)
                         list.Add(item);
                 }
@@ -146,23 +156,23 @@ namespace JA.Framework.DAL
         private static NpgsqlConnection _saving;
 
         /// <summary>
-        /// Stores root and every entity it reaches in one transaction. The new entities are then
-        /// handed to allowNew, before the commit (Count sees them); when it refuses, nothing is
-        /// stored and false is returned.
+        /// Stores root, the items of its owned lists, and the entities it reaches that are not
+        /// stored yet, in one transaction. The new entities are then handed to allowNew, before the
+        /// commit (Count sees them); when it refuses, nothing is stored and false is returned.
         /// </summary>
         public static bool Save(IPersistent root, Func<IList<IEntity>, bool> allowNew)
         {
-            using (NpgsqlConnection c = Database.Open(null))
-            using (NpgsqlTransaction tx = c.BeginTransaction())
+            using (NpgsqlConnection connection = Database.Open(null))
+            using (NpgsqlTransaction transaction = connection.BeginTransaction())
             {
                 List<IEntity> added = new List<IEntity>();
-                Save(c, root, added, new HashSet<Guid>());
-                _saving = c;
+                Save(connection, root, true, added, new HashSet<Guid>());
+                _saving = connection;
                 try
                 {
                     if (added.Count > 0 && !allowNew(added))
                     {
-                        tx.Rollback();
+                        transaction.Rollback();
                         return false;
                     }
                 }
@@ -170,70 +180,104 @@ namespace JA.Framework.DAL
                 {
                     _saving = null;
                 }
-                tx.Commit();
+                transaction.Commit();
                 return true;
             }
         }
 
-        private static void Save(NpgsqlConnection c, IEntity entity, List<IEntity> added, HashSet<Guid> saved)
+        /// <summary>
+        /// Writes entity unless it is stored and overwrite is false; then its references and the
+        /// items of its other lists only when they are not stored, the items of its owned lists
+        /// always, and deletes the owned items it no longer holds.
+        /// </summary>
+        private static void Save(NpgsqlConnection connection, IEntity entity, bool overwrite, List<IEntity> added, HashSet<Guid> saved)
         {
-            if (entity == null || !saved.Add(entity.Id))
+            if (entity == null || saved.Contains(entity.Id))
                 return;
 
             Type dtoType = entity.GetType();
-            string table = Q(TableOf(dtoType).Name);
-            if (Database.Command(c, "SELECT 1 FROM " + table + " WHERE \"Id\" = @p0", entity.Id).ExecuteScalar() == null)
+            string table = Quote(TableOf(dtoType).Name);
+            bool stored = Database.Command(connection, "SELECT 1 FROM " + table + " WHERE \"Id\" = @p0", entity.Id).ExecuteScalar() != null;
+            if (stored && !overwrite)
+                return;
+            saved.Add(entity.Id);
+            if (!stored)
                 added.Add(entity);
 
             EntityProperties props = EntityProperties.Of(dtoType);
-            List<string> columns = new List<string> { Q("Id") };
-            List<object> values = new List<object> { entity.Id };
+            List<string> columns = new List<string>();
+            List<object> values = new List<object>();
+            columns.Add(Quote("Id"));
+            values.Add(entity.Id);
             foreach (PropertyInfo p in props.Values)
             {
-                columns.Add(Q(p.Name));
+                columns.Add(Quote(p.Name));
                 values.Add(p.GetValue(entity, null));
             }
             foreach (PropertyInfo p in props.References)
             {
                 IEntity reference = (IEntity)p.GetValue(entity, null);
-                columns.Add(Q(p.Name));
+                columns.Add(Quote(p.Name));
                 values.Add(reference == null ? (object)null : reference.Id);
             }
-            string sql = "INSERT INTO " + table + " (" + string.Join(", ", columns) + ") VALUES ("
-                + string.Join(", ", columns.Select((col, i) => "@p" + i)) + ") ON CONFLICT (\"Id\") DO "
-                + (columns.Count == 1 ? "NOTHING" : "UPDATE SET " + string.Join(", ", columns.Skip(1).Select(col => col + " = EXCLUDED." + col)));
-            Database.Command(c, sql, values.ToArray()).ExecuteNonQuery();
+            string parameters = "@p0";
+            string updates = string.Empty;
+            for (int i = 1; i < columns.Count; i++)
+            {
+                parameters += ", @p" + i;
+                updates += (i == 1 ? string.Empty : ", ") + columns[i] + " = EXCLUDED." + columns[i];
+            }
+            string sql = "INSERT INTO " + table + " (" + string.Join(", ", columns.ToArray()) + ") VALUES (" + parameters
+                + ") ON CONFLICT (\"Id\") DO " + (updates.Length == 0 ? "NOTHING" : "UPDATE SET " + updates);
+            Database.Command(connection, sql, values.ToArray()).ExecuteNonQuery();
 
             foreach (PropertyInfo p in props.References)
-                Save(c, (IEntity)p.GetValue(entity, null), added, saved);
+                Save(connection, (IEntity)p.GetValue(entity, null), false, added, saved);
             foreach (PropertyInfo p in props.Lists)
             {
                 string link = LinkTable(dtoType, p);
-                Database.Command(c, "DELETE FROM " + link + " WHERE \"OwnerId\" = @p0", entity.Id).ExecuteNonQuery();
-                foreach (IEntity item in (EntityList)p.GetValue(entity, null))
+                EntityList list = (EntityList)p.GetValue(entity, null);
+                List<Guid> held = Ids(connection, "SELECT \"ItemId\" FROM " + link + " WHERE \"OwnerId\" = @p0", entity.Id);
+                Database.Command(connection, "DELETE FROM " + link + " WHERE \"OwnerId\" = @p0", entity.Id).ExecuteNonQuery();
+                foreach (IEntity item in list)
                 {
-                    Database.Command(c, "INSERT INTO " + link + " (\"OwnerId\", \"ItemId\") VALUES (@p0, @p1)", entity.Id, item.Id).ExecuteNonQuery();
-                    Save(c, item, added, saved);
+                    Database.Command(connection, "INSERT INTO " + link + " (\"OwnerId\", \"ItemId\") VALUES (@p0, @p1)", entity.Id, item.Id).ExecuteNonQuery();
+                    held.Remove(item.Id);
+                    Save(connection, item, IsOwned(p), added, saved);
                 }
+                if (IsOwned(p))
+                    foreach (Guid itemId in held)
+                        Delete(connection, list.ItemType, itemId);
             }
         }
 
-        /// <summary>Deletes the entity's row, its own links, and its place in every list that holds it.</summary>
+        /// <summary>Deletes the entity, the items of its owned lists, its own links, and its place in every list that holds it.</summary>
         public static void Delete(IPersistent entity)
         {
-            Type dtoType = entity.GetType();
-            using (NpgsqlConnection c = Database.Open(null))
-            using (NpgsqlTransaction tx = c.BeginTransaction())
+            using (NpgsqlConnection connection = Database.Open(null))
+            using (NpgsqlTransaction transaction = connection.BeginTransaction())
             {
-                foreach (PropertyInfo p in EntityProperties.Of(dtoType).Lists)
-                    Database.Command(c, "DELETE FROM " + LinkTable(dtoType, p) + " WHERE \"OwnerId\" = @p0", entity.Id).ExecuteNonQuery();
-                foreach (Type owner in EntityFactory.Instance.Types.Select(TableOf).Distinct())
-                    foreach (PropertyInfo p in EntityProperties.Of(owner).Lists)
-                        if (((EntityList)p.GetValue(Activator.CreateInstance(owner), null)).ItemType.IsAssignableFrom(dtoType))
-                            Database.Command(c, "DELETE FROM " + LinkTable(owner, p) + " WHERE \"ItemId\" = @p0", entity.Id).ExecuteNonQuery();
-                Database.Command(c, "DELETE FROM " + Q(TableOf(dtoType).Name) + " WHERE \"Id\" = @p0", entity.Id).ExecuteNonQuery();
-                tx.Commit();
+                Delete(connection, entity.GetType(), entity.Id);
+                transaction.Commit();
             }
+        }
+
+        private static void Delete(NpgsqlConnection connection, Type dtoType, Guid id)
+        {
+            foreach (PropertyInfo p in EntityProperties.Of(dtoType).Lists)
+            {
+                string link = LinkTable(dtoType, p);
+                List<Guid> owned = IsOwned(p) ? Ids(connection, "SELECT \"ItemId\" FROM " + link + " WHERE \"OwnerId\" = @p0", id) : new List<Guid>();
+                Database.Command(connection, "DELETE FROM " + link + " WHERE \"OwnerId\" = @p0", id).ExecuteNonQuery();
+                foreach (Guid itemId in owned)
+                    Delete(connection, ItemTypeOf(dtoType, p), itemId);
+            }
+            foreach (Type owner in EntityFactory.Instance.Types)
+                if (owner == TableOf(owner))
+                    foreach (PropertyInfo p in EntityProperties.Of(owner).Lists)
+                        if (ItemTypeOf(owner, p).IsAssignableFrom(dtoType))
+                            Database.Command(connection, "DELETE FROM " + LinkTable(owner, p) + " WHERE \"ItemId\" = @p0", id).ExecuteNonQuery();
+            Database.Command(connection, "DELETE FROM " + Quote(TableOf(dtoType).Name) + " WHERE \"Id\" = @p0", id).ExecuteNonQuery();
         }
     }
 }

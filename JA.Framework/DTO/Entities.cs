@@ -79,6 +79,13 @@ namespace JA.Framework.DTO
         }
     }
 
+    /// <summary>
+    /// Marks a list property whose items belong to its owner: they are stored with it, deleted with
+    /// it, and deleted when taken out of the list. Items of other lists live on their own.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    public sealed class OwnedAttribute : Attribute { }
+
     /// <summary>Creates the DTO types that the initialised assemblies hold.</summary>
     public class EntityFactory
     {

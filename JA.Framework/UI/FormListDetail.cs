@@ -313,7 +313,8 @@ namespace JA.Framework.UI.FormListDetail.Classic
 
         /// <summary>
         /// Edit mode locks the list and Nuevo/Modificar/Eliminar and opens Guardar/Cancelar and the
-        /// data controls; view mode does the reverse. Buttons of the data panel stay usable in both.
+        /// data controls; view mode does the reverse. Buttons of the data panel (child screens) are
+        /// usable in both, but only while a stored entity is shown.
         /// </summary>
         private void SetEditMode(bool editing)
         {
@@ -325,8 +326,7 @@ namespace JA.Framework.UI.FormListDetail.Classic
             btnGuardar.Enabled = editing;
             btnCancelar.Enabled = editing;
             foreach (Control control in pnlDataControls.Controls)
-                if (!(control is Button))
-                    control.Enabled = editing;
+                control.Enabled = control is Button ? _currentDTO != null && !_isNew : editing;
         }
 
         /// <summary>Fills lvwData with the entities of the screen, one row each, Tag = entity.</summary>
@@ -394,15 +394,13 @@ namespace JA.Framework.UI.FormListDetail.Classic
             ShowEntity(shown);
         }
 
-        /// <summary>Makes dto the current entity and shows it; null blanks the bound controls.</summary>
+        /// <summary>Makes dto the current entity and shows it; null shows every field blank.</summary>
         private void ShowEntity(IPersistent dto)
         {
             _currentDTO = dto;
             _isNew = false;
-            if (dto == null)
-                _controlManager.Clear();
-            else
-                LoadFromDTO(dto);
+            LoadFromDTO(dto == null ? GetBLL().GetDTO() : dto);
+            SetEditMode(_editing);
         }
 
         private void lvwData_SelectedIndexChanged(object sender, EventArgs e)

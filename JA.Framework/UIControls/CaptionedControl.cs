@@ -7,7 +7,7 @@ namespace JA.Framework.UIControls
 {
     /// <summary>
     /// A caption beside, above or below an editor control. The subclasses' position enums share
-    /// their order: Left, Right, Top, Bottom, Horizontal (= Left), Vertical (= Top).
+    /// their values: Left 0, Right 1, Top 2, Bottom 3, Horizontal 4 (= Left), Vertical 5 (= Top).
     /// </summary>
     public abstract class CaptionedControl : UserControl
     {

@@ -7,7 +7,7 @@ using JA.Framework.Resources.Utils;
 namespace JA.Framework.UIControls
 {
     /// <summary>Where the caption of a CheckedListViewLabel sits; same meaning as TextBoxPosition.</summary>
-    public enum CheckedListViewPosition { Left, Right, Top, Bottom, Horizontal, Vertical }
+    public enum CheckedListViewPosition { Left, Bottom = 3, Vertical = 5 }
 
     /// <summary>The user changed the check of an item.</summary>
     public delegate void CheckedListViewItemCheckChangedDelegate(object sender, Guid itemId, CheckState itemOldCheckState, CheckState itemNewCheckState);
@@ -113,13 +113,6 @@ namespace JA.Framework.UIControls
             {
                 _quiet--;
             }
-        }
-
-        /// <summary>Whether the item with that id is checked; false when no item has it.</summary>
-        public bool GetChecked(Guid id)
-        {
-            ListViewItem item = Find(id);
-            return item != null && item.Checked;
         }
 
         /// <summary>Checks or unchecks the item with that id, raising no event.</summary>

@@ -6,7 +6,7 @@ using JA.Framework.Resources.Utils;
 namespace JA.Framework.UIControls
 {
     /// <summary>Where the caption of a ComboBoxLabel sits; same meaning as TextBoxPosition.</summary>
-    public enum ComboBoxPosition { Left, Right, Top, Bottom, Horizontal, Vertical }
+    public enum ComboBoxPosition { Left }
 
     /// <summary>A caption and a combo box whose items are (id, text) pairs.</summary>
     public class ComboBoxLabel : CaptionedControl

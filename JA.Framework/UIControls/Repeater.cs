@@ -32,11 +32,6 @@ namespace JA.Framework.UIControls
             _dtoType = dtoType;
         }
 
-        public Type ControlType
-        {
-            get { return _controlType; }
-        }
-
         public Type DTOType
         {
             get { return _dtoType; }
@@ -211,10 +206,11 @@ namespace JA.Framework.UIControls
                 AddRow(stored);
         }
 
+        /// <summary>Arranges the rows first, so the scroll bars follow their final bounds.</summary>
         protected override void OnLayout(LayoutEventArgs e)
         {
-            base.OnLayout(e);
             ArrangeRows();
+            base.OnLayout(e);
         }
 
         private static AbstractRepeaterDTOController GetController(Type dtoType)
@@ -281,7 +277,8 @@ namespace JA.Framework.UIControls
             foreach (RepeaterControlBase row in _rows)
             {
                 minWidth = Math.Max(minWidth, row.MinimumSize.Width);
-                row.SetBounds(origin.X, y, Math.Max(ClientSize.Width, row.MinimumSize.Width), row.Height);
+                // DisplayRectangle leaves out the vertical scroll bar where ClientSize does not (Mono).
+                row.SetBounds(origin.X, y, Math.Max(DisplayRectangle.Width, row.MinimumSize.Width), row.Height);
                 y += row.Height;
             }
             Size extent = new Size(minWidth, y - origin.Y);

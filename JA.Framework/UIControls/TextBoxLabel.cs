@@ -6,8 +6,8 @@ using JA.Framework.Resources.Utils;
 
 namespace JA.Framework.UIControls
 {
-    /// <summary>Where the caption of a TextBoxLabel sits: Left/Horizontal beside, Right after, Top/Vertical above, Bottom below.</summary>
-    public enum TextBoxPosition { Left, Right, Top, Bottom, Horizontal, Vertical }
+    /// <summary>Where the caption of a TextBoxLabel sits: Left/Horizontal beside, Right after, Top/Vertical above.</summary>
+    public enum TextBoxPosition { Left, Right, Top, Horizontal = 4, Vertical }
 
     /// <summary>A caption and a text box.</summary>
     public class TextBoxLabel : CaptionedControl

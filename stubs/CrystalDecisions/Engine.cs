@@ -7,29 +7,17 @@ using System.ComponentModel;
 
 namespace CrystalDecisions.CrystalReports.Engine
 {
-    public enum AreaSectionKind { ReportHeader, PageHeader, Detail, ReportFooter, PageFooter }
-
-    public class Section
-    {
-        public Section(string name, AreaSectionKind kind)
-        {
-            Name = name;
-            Kind = kind;
-        }
-
-        public string Name { get; private set; }
-        public AreaSectionKind Kind { get; private set; }
-    }
+    public class Section { }
 
     public class ReportDefinition
     {
         private readonly List<Section> _sections = new List<Section>();
 
+        /// <summary>The engine's five standard sections: report header, page header, details, report footer, page footer.</summary>
         public ReportDefinition()
         {
-            int n = 1;
-            foreach (AreaSectionKind kind in Enum.GetValues(typeof(AreaSectionKind)))
-                _sections.Add(new Section("Section" + n++, kind));
+            for (int i = 0; i < 5; i++)
+                _sections.Add(new Section());
         }
 
         public IList<Section> Sections

@@ -1,6 +1,6 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using JA.Framework.DAL;
@@ -20,14 +20,21 @@ namespace JA.Framework.Resources.DBScripts
         /// <summary>Registers the database scripts that assembly holds.</summary>
         public static void Register(Assembly assembly)
         {
-            foreach (string name in assembly.GetManifestResourceNames().Where(n => _scriptName.IsMatch(n)))
-                using (StreamReader reader = new StreamReader(assembly.GetManifestResourceStream(name)))
-                    _scripts[name] = reader.ReadToEnd();
+            foreach (string name in assembly.GetManifestResourceNames())
+                if (_scriptName.IsMatch(name))
+                    using (StreamReader reader = new StreamReader(assembly.GetManifestResourceStream(name)))
+                        _scripts[name] = reader.ReadToEnd();
         }
 
         public static int LastVersion
         {
-            get { return _scripts.Keys.Select(Version).DefaultIfEmpty(0).Max(); }
+            get
+            {
+                int last = 0;
+                foreach (string name in _scripts.Keys)
+                    last = Math.Max(last, Version(name));
+                return last;
+            }
         }
 
         private static int Version(string scriptName)
