@@ -235,20 +235,26 @@ namespace JA.Framework.DAL
                 Save(connection, (IEntity)p.GetValue(entity, null), false, added, saved);
             foreach (PropertyInfo p in props.Lists)
             {
-                string link = LinkTable(dtoType, p);
                 EntityList list = (EntityList)p.GetValue(entity, null);
-                List<Guid> held = Ids(connection, "SELECT \"ItemId\" FROM " + link + " WHERE \"OwnerId\" = @p0", entity.Id);
-                Database.Command(connection, "DELETE FROM " + link + " WHERE \"OwnerId\" = @p0", entity.Id).ExecuteNonQuery();
+                List<Guid> owned = Unlink(connection, dtoType, p, entity.Id);
                 foreach (IEntity item in list)
                 {
-                    Database.Command(connection, "INSERT INTO " + link + " (\"OwnerId\", \"ItemId\") VALUES (@p0, @p1)", entity.Id, item.Id).ExecuteNonQuery();
-                    held.Remove(item.Id);
+                    Database.Command(connection, "INSERT INTO " + LinkTable(dtoType, p) + " (\"OwnerId\", \"ItemId\") VALUES (@p0, @p1)", entity.Id, item.Id).ExecuteNonQuery();
+                    owned.Remove(item.Id);
                     Save(connection, item, IsOwned(p), added, saved);
                 }
-                if (IsOwned(p))
-                    foreach (Guid itemId in held)
-                        Delete(connection, list.ItemType, itemId);
+                foreach (Guid itemId in owned)
+                    Delete(connection, list.ItemType, itemId);
             }
+        }
+
+        /// <summary>Deletes the owner's links of list; returns the items they led to when the list is owned, else none.</summary>
+        private static List<Guid> Unlink(NpgsqlConnection connection, Type owner, PropertyInfo list, Guid ownerId)
+        {
+            string link = LinkTable(owner, list);
+            List<Guid> owned = IsOwned(list) ? Ids(connection, "SELECT \"ItemId\" FROM " + link + " WHERE \"OwnerId\" = @p0", ownerId) : new List<Guid>();
+            Database.Command(connection, "DELETE FROM " + link + " WHERE \"OwnerId\" = @p0", ownerId).ExecuteNonQuery();
+            return owned;
         }
 
         /// <summary>Deletes the entity, the items of its owned lists, its own links, and its place in every list that holds it.</summary>
@@ -265,13 +271,8 @@ namespace JA.Framework.DAL
         private static void Delete(NpgsqlConnection connection, Type dtoType, Guid id)
         {
             foreach (PropertyInfo p in EntityProperties.Of(dtoType).Lists)
-            {
-                string link = LinkTable(dtoType, p);
-                List<Guid> owned = IsOwned(p) ? Ids(connection, "SELECT \"ItemId\" FROM " + link + " WHERE \"OwnerId\" = @p0", id) : new List<Guid>();
-                Database.Command(connection, "DELETE FROM " + link + " WHERE \"OwnerId\" = @p0", id).ExecuteNonQuery();
-                foreach (Guid itemId in owned)
+                foreach (Guid itemId in Unlink(connection, dtoType, p, id))
                     Delete(connection, ItemTypeOf(dtoType, p), itemId);
-            }
             foreach (Type owner in EntityFactory.Instance.Types)
                 if (owner == TableOf(owner))
                     foreach (PropertyInfo p in EntityProperties.Of(owner).Lists)
