@@ -164,6 +164,7 @@ namespace TestUI.Tests
                     Assert.DoesNotContain(role.Id, roles.CheckedIDs);
                     SelectRow(screen, r => r.Text == name);
                     Assert.Contains(role.Id, roles.CheckedIDs);
+                    Assert.True(App.Control<TextBoxLabel>(screen, "txtPassword").UseSystemPasswordChar);
                     Assert.Equal("Ana", Field(screen, "txtFirstName").Text);
 
                     App.Click(screen, "btnModificar");

@@ -113,8 +113,8 @@ namespace TestUI.Tests
                 row.ContextMenuStrip.Items[1].PerformClick();
                 using (ClientesABM abm = Application.OpenForms.OfType<ClientesABM>().Last())
                 {
-                    ListView list = App.Control<ListView>(abm, "lvwData");
-                    list.Items.Cast<ListViewItem>().Single(i => ((Clientes)i.Tag).Codigo == "M1").Selected = true;
+                    Assert.Equal("M1", ((Clientes)App.Control<ListView>(abm, "lvwData").SelectedItems.Cast<ListViewItem>().Single().Tag).Codigo);
+                    Assert.Equal("M1", App.Control<Control>(abm, "txtCodigo").Text);
                     App.Click(abm, "btnModificar");
                     App.Control<Control>(abm, "txtCUIL").Text = "27-5";
                     App.Click(abm, "btnGuardar");

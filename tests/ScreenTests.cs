@@ -474,9 +474,13 @@ namespace TestUI.Tests
 
         private class TelefonosSubForm : SubForm
         {
+            public static readonly Clientes Cliente = new Clientes();
+
             protected override void OnInitializeSubForm(EventInitializeSubFormArgs e)
             {
                 e.dtoType = typeof(Telefonos);
+                e.parentEntity = Cliente;
+                e.propertyMetadata = new DTOPropertyMetadata(typeof(Clientes), "Telefonos", false);
             }
         }
 
@@ -485,9 +489,16 @@ namespace TestUI.Tests
         }
 
         [Fact]
-        public void SubFormBuildsWithTheDtoTypeItsOverrideSetsAndThrowsWithoutOne()
+        public void SubFormOKAddsToTheParentsListAndBuildingThrowsWithoutADtoType()
         {
-            using (new TelefonosSubForm()) { }
+            using (TelefonosSubForm form = new TelefonosSubForm())
+            {
+                // OK keeps the new entity in the parent's list; a second OK updates that same entity.
+                form.ControlManager.Add(new DTOPropertyMetadata(typeof(Telefonos), "Valor", false), new TextBoxLabel { Text = "555" });
+                App.Click(form, "btnOK");
+                App.Click(form, "btnOK");
+                Assert.Equal("555", ((Telefonos)TelefonosSubForm.Cliente.Telefonos.Cast<object>().Single()).Valor);
+            }
             Assert.Throws<InvalidReturnedValueException>(() => new UntypedSubForm());
         }
 

@@ -394,6 +394,12 @@ namespace JA.Framework.UI.FormListDetail.Classic
             ShowEntity(shown);
         }
 
+        /// <summary>Selects the row of dto, as a click on it does; a loaded screen only.</summary>
+        public void SelectDTO(IPersistent dto)
+        {
+            Run(delegate { ShowInList(dto); });
+        }
+
         /// <summary>Makes dto the current entity and shows it; null shows every field blank.</summary>
         private void ShowEntity(IPersistent dto)
         {

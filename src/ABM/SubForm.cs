@@ -135,6 +135,8 @@ namespace TestUI.Main.ABM
         public event EventInitializeSubForm InitializeSubForm;
 
         private Type _dtoType;
+        private IPersistent _parentEntity;
+        private IDTOPropertyMetadata _propertyMetadata;
         private IPersistent _currentEntity;
 
         /// <summary>
@@ -152,6 +154,8 @@ namespace TestUI.Main.ABM
             }
 
             _dtoType = args.dtoType;
+            _parentEntity = args.parentEntity;
+            _propertyMetadata = args.propertyMetadata;
         }
 
         protected virtual void OnInitializeSubForm( EventInitializeSubFormArgs e )
@@ -164,7 +168,8 @@ namespace TestUI.Main.ABM
 
         /// <summary>
         /// An entity already loaded is updated in place; otherwise a fresh instance of _dtoType is
-        /// created and filled from the controls.
+        /// created, filled from the controls and added to the parent's list property, where
+        /// storing the parent stores it.
         /// </summary>
         private void btnOK_Click( object sender, EventArgs e )
         {
@@ -183,6 +188,8 @@ namespace TestUI.Main.ABM
                 }
 
                 _controlManager.SaveIntoDTO( newEntity );
+                ( (System.Collections.IList)_propertyMetadata.GetValue( _parentEntity ) ).Add( newEntity );
+                _currentEntity = newEntity;
             }
 
         }

@@ -173,7 +173,7 @@ namespace TestUI.Main.ABM
             this.txtPassword.TabIndex = 2;
             this.txtPassword.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.txtPassword.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.Text;
-            this.txtPassword.UseSystemPasswordChar = false;
+            this.txtPassword.UseSystemPasswordChar = true;
             this.txtPassword.WordWrap = true;
             // 
             // txtFirstName

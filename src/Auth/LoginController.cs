@@ -75,6 +75,7 @@ namespace TestUI.Main.Auth
 				if (usr != null)
 					break;
 			}
+			frm.Dispose();
 
 			return usr;
 		}

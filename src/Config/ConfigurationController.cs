@@ -47,9 +47,9 @@ namespace TestUI.Main.Config
                 throw new InvalidReturnedValueException(BLLFactory.Instance, "GetAssociated");
             }
             IList info = bll.List();
-            // A stored record is reused only when exactly one exists; with none, several, or a
-            // null list, a new one is built and persisted.
-            if (info != null && 1 == info.Count)
+            // The first stored record is reused; with none, or a null list, a new one is built and
+            // persisted.
+            if (info != null && 0 < info.Count)
             {
                 return (SysApplication)info[0];
             }
@@ -60,8 +60,7 @@ namespace TestUI.Main.Config
             }
             result.Name = Program.APPNAME;
             result.Version = Program.APPVERSION;
-            // Persisting here lets the next read find this single record instead of building
-            // another.
+            // Persisting here lets the next read find this record instead of building another.
             bll.Persist(result);
             return result;
         }

@@ -222,6 +222,7 @@ namespace TestUI.Main.RepeaterControl
         {
             ClientesABM frmClientes = new ClientesABM(this.Repeater.Observer);
             ShowForm(frmClientes);
+            frmClientes.SelectDTO(Entity as IPersistent);
         }
 
         private void eliminarToolStripMenuItem_Click(object sender, EventArgs e)

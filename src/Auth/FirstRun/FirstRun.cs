@@ -34,6 +34,7 @@ namespace TestUI.Main.Auth.FirstRun
 				}
 				this.ShowInputErrorMsg();
 			}
+			form.Dispose();
 			// Returns false on cancel, even after earlier attempts wrote data.
 			return (show && companyInfo.IsValid());
 		}
