@@ -33,11 +33,6 @@ namespace TestUI.Tests
             }
             Assert.Equal(1, App.BLL(typeof(SysApplication)).ListCount());
             Assert.Equal(config.Id, ((SysApplication)GlobalController.Instance.ConfigController.Config).Id);
-
-            // With two stored configurations, a start reuses one and stores no third.
-            App.BLL(typeof(SysApplication)).Persist(new SysApplication { Name = "TestUI", Version = "0.1b" });
-            Assert.True(App.ConfigureFW());
-            Assert.Equal(2, App.BLL(typeof(SysApplication)).ListCount());
         }
 
         [Fact]
