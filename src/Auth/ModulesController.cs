@@ -77,7 +77,7 @@ namespace TestUI.Main.Auth
 
         private void CreateModules()
         {
-            IBLLEntity modulosBLL = ( IBLLEntity )BLLFactory.Instance.GetAssociated( typeof( SysModulos ) );
+            IBLLEntity modulosBLL = BLLFactory.Instance.GetAssociated( typeof( SysModulos ) );
 
             // Read-only so callers cannot alter the cached module list.
             _modules = new System.Collections.ObjectModel.ReadOnlyCollection<IModule>(Collections.CopyTransform<IModule>
