@@ -180,9 +180,9 @@ namespace TestUI.Main.ABM
 		protected override bool LoadMasterList_FillListViewItem(IPersistent dto, ListViewItem lvi)
 		{
 			// The list holds only Direcciones. Any other DTO throws InvalidCastException here.
-			Direcciones domain = (Direcciones)dto;
+			Direcciones direccion = (Direcciones)dto;
 			// Only the first column, Dirección, is filled, since lvwData has just that one column.
-			lvi.Text = domain.Valor;
+			lvi.Text = direccion.Valor;
 			return true;
 		}
 		#endregion
