@@ -241,7 +241,7 @@ namespace TestUI.Tests
                         Set(screen, child.Item3, "new " + child.Item2);
                         if (child.Item1 == typeof(DireccionesABM))
                         {
-                            ComboBoxLabel localidad = App.Control<ComboBoxLabel>(screen, "cmdLocalidades");
+                            ComboBoxLabel localidad = App.Control<ComboBoxLabel>(screen, "cmbLocalidades");
                             Assert.Equal(All<Localidades>(l => l.Valor), Items(localidad).OrderBy(t => t));
                             localidad.SelectedID = rioCuarto;
                         }
@@ -312,7 +312,7 @@ namespace TestUI.Tests
                 full = (ClientesABMFull)typeof(Program).GetMethod("StartForm", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "clientesfull" });
             using (ClientesABMFull f = Show(full))
             {
-                Assert.Equal(All<Localidades>(l => l.Valor), Items(App.Control<ComboBoxLabel>(f, "cmdDireccionesLocalidades")).OrderBy(t => t));
+                Assert.Equal(All<Localidades>(l => l.Valor), Items(App.Control<ComboBoxLabel>(f, "cmbDireccionesLocalidades")).OrderBy(t => t));
                 Select(f, "Dir, N");
                 Assert.Equal(new[] { "Calle 1", "Calle 2" }, App.Control<ListView>(f, "lvwDirecciones").Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(s => s));
 

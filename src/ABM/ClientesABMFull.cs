@@ -37,7 +37,7 @@ namespace TestUI.Main.ABM {
         TextBoxLabel txtDireccionesDireccion;
         Button btnDireccionesCancel;
         Button btnDireccionesOK;
-        ComboBoxLabel cmdDireccionesLocalidades;
+        ComboBoxLabel cmbDireccionesLocalidades;
         private System.ComponentModel.IContainer components = null;
 
         public ClientesABMFull() {
@@ -82,7 +82,7 @@ namespace TestUI.Main.ABM {
             cmbClienteCategoria.FillAndSelect<ClienteCategorias>(new ItemSelectorFillClientesCategorias(), new ClienteCategoriasABM.ClienteCategoriasSingleABMCController());
             // Localities are only filled, with no item preselected, and each one is shown by its
             // Valor.
-            UIHelper.Instance.ItemSelectorHelper.Fill<Localidades>(new JA.Framework.UIHelpers.ItemSelectorHelper.FillGetDescription<Localidades>(GetDTODescription), cmdDireccionesLocalidades);
+            UIHelper.Instance.ItemSelectorHelper.Fill<Localidades>(new JA.Framework.UIHelpers.ItemSelectorHelper.FillGetDescription<Localidades>(GetDTODescription), cmbDireccionesLocalidades);
         }
 
         string GetDTODescription(Localidades dto) {
@@ -161,7 +161,7 @@ namespace TestUI.Main.ABM {
             this.txtDireccionesDireccion = new JA.Framework.UIControls.TextBoxLabel();
             this.btnDireccionesOK = new System.Windows.Forms.Button();
             this.btnDireccionesCancel = new System.Windows.Forms.Button();
-            this.cmdDireccionesLocalidades = new JA.Framework.UIControls.ComboBoxLabel();
+            this.cmbDireccionesLocalidades = new JA.Framework.UIControls.ComboBoxLabel();
             this.pnlDataControls.SuspendLayout();
             this.gbDirecciones.SuspendLayout();
             this.SuspendLayout();
@@ -365,7 +365,7 @@ namespace TestUI.Main.ABM {
             //
             // gbDirecciones
             //
-            this.gbDirecciones.Controls.Add(this.cmdDireccionesLocalidades);
+            this.gbDirecciones.Controls.Add(this.cmbDireccionesLocalidades);
             this.gbDirecciones.Controls.Add(this.btnDireccionesCancel);
             this.gbDirecciones.Controls.Add(this.btnDireccionesOK);
             this.gbDirecciones.Controls.Add(this.txtDireccionesDireccion);
@@ -432,21 +432,21 @@ namespace TestUI.Main.ABM {
             this.btnDireccionesCancel.Text = "Cancelar";
             this.btnDireccionesCancel.UseVisualStyleBackColor = true;
             //
-            // cmdDireccionesLocalidades
+            // cmbDireccionesLocalidades
             //
-            this.cmdDireccionesLocalidades.Caption = "Localidad";
-            this.cmdDireccionesLocalidades.CaptionAlignment = System.Drawing.ContentAlignment.MiddleLeft;
-            this.cmdDireccionesLocalidades.CaptionHeight = 20;
-            this.cmdDireccionesLocalidades.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmdDireccionesLocalidades.Location = new System.Drawing.Point(8, 168);
-            this.cmdDireccionesLocalidades.MaxLength = 0;
-            this.cmdDireccionesLocalidades.Name = "cmdDireccionesLocalidades";
-            this.cmdDireccionesLocalidades.PercentageLabel = 30;
-            this.cmdDireccionesLocalidades.Position = JA.Framework.UIControls.ComboBoxPosition.Left;
-            this.cmdDireccionesLocalidades.ReadOnly = true;
-            this.cmdDireccionesLocalidades.Size = new System.Drawing.Size(376, 20);
-            this.cmdDireccionesLocalidades.TabIndex = 2;
-            this.cmdDireccionesLocalidades.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
+            this.cmbDireccionesLocalidades.Caption = "Localidad";
+            this.cmbDireccionesLocalidades.CaptionAlignment = System.Drawing.ContentAlignment.MiddleLeft;
+            this.cmbDireccionesLocalidades.CaptionHeight = 20;
+            this.cmbDireccionesLocalidades.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbDireccionesLocalidades.Location = new System.Drawing.Point(8, 168);
+            this.cmbDireccionesLocalidades.MaxLength = 0;
+            this.cmbDireccionesLocalidades.Name = "cmbDireccionesLocalidades";
+            this.cmbDireccionesLocalidades.PercentageLabel = 30;
+            this.cmbDireccionesLocalidades.Position = JA.Framework.UIControls.ComboBoxPosition.Left;
+            this.cmbDireccionesLocalidades.ReadOnly = true;
+            this.cmbDireccionesLocalidades.Size = new System.Drawing.Size(376, 20);
+            this.cmbDireccionesLocalidades.TabIndex = 2;
+            this.cmbDireccionesLocalidades.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.String;
             //
             // ClientesABMFull
             //

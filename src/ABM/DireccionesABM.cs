@@ -17,7 +17,7 @@ namespace TestUI.Main.ABM
 	public class DireccionesABM : BaseABM
 	{
 		private JA.Framework.UIControls.TextBoxLabel txtDireccion;
-		private JA.Framework.UIControls.ComboBoxLabel cmdLocalidades;
+		private JA.Framework.UIControls.ComboBoxLabel cmbLocalidades;
 		private System.Windows.Forms.ColumnHeader lvwDataColDireccion;
 		private System.ComponentModel.IContainer components = null;
 
@@ -67,7 +67,7 @@ namespace TestUI.Main.ABM
 		private void InitializeComponent()
 		{
 			this.txtDireccion = new JA.Framework.UIControls.TextBoxLabel();
-			this.cmdLocalidades = new JA.Framework.UIControls.ComboBoxLabel();
+			this.cmbLocalidades = new JA.Framework.UIControls.ComboBoxLabel();
 			this.lvwDataColDireccion = new System.Windows.Forms.ColumnHeader();
 			this.pnlDataControls.SuspendLayout();
 			this.SuspendLayout();
@@ -79,7 +79,7 @@ namespace TestUI.Main.ABM
 			// 
 			// pnlDataControls
 			// 
-			this.pnlDataControls.Controls.Add(this.cmdLocalidades);
+			this.pnlDataControls.Controls.Add(this.cmbLocalidades);
 			this.pnlDataControls.Controls.Add(this.txtDireccion);
 			// 
 			// txtDireccion
@@ -103,20 +103,20 @@ namespace TestUI.Main.ABM
 			this.txtDireccion.UseSystemPasswordChar = false;
 			this.txtDireccion.WordWrap = true;
 			// 
-			// cmdLocalidades
+			// cmbLocalidades
 			// 
-			this.cmdLocalidades.Caption = "Localidad";
-			this.cmdLocalidades.CaptionAlignment = System.Drawing.ContentAlignment.MiddleLeft;
-			this.cmdLocalidades.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.cmdLocalidades.Location = new System.Drawing.Point(20, 48);
-			this.cmdLocalidades.MaxLength = 0;
-			this.cmdLocalidades.Name = "cmdLocalidades";
-			this.cmdLocalidades.PercentageLabel = 30;
-			this.cmdLocalidades.Position = JA.Framework.UIControls.ComboBoxPosition.Left;
-			this.cmdLocalidades.ReadOnly = true;
-			this.cmdLocalidades.Size = new System.Drawing.Size(360, 20);
-			this.cmdLocalidades.TabIndex = 1;
-			this.cmdLocalidades.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.RemoteString;
+			this.cmbLocalidades.Caption = "Localidad";
+			this.cmbLocalidades.CaptionAlignment = System.Drawing.ContentAlignment.MiddleLeft;
+			this.cmbLocalidades.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cmbLocalidades.Location = new System.Drawing.Point(20, 48);
+			this.cmbLocalidades.MaxLength = 0;
+			this.cmbLocalidades.Name = "cmbLocalidades";
+			this.cmbLocalidades.PercentageLabel = 30;
+			this.cmbLocalidades.Position = JA.Framework.UIControls.ComboBoxPosition.Left;
+			this.cmbLocalidades.ReadOnly = true;
+			this.cmbLocalidades.Size = new System.Drawing.Size(360, 20);
+			this.cmbLocalidades.TabIndex = 1;
+			this.cmbLocalidades.TypeValue = JA.Framework.Resources.Utils.StringTypeCast.EnumTypeValue.RemoteString;
 			// 
 			// lvwDataColDireccion
 			// 
@@ -154,7 +154,7 @@ namespace TestUI.Main.ABM
 
 			            
 			ControlManager.Add(Direcciones.GetMetadata().Valor, txtDireccion);
-			ControlManager.Add(Direcciones.GetMetadata().Localidad, cmdLocalidades);
+			ControlManager.Add(Direcciones.GetMetadata().Localidad, cmbLocalidades);
 		}
 		#endregion
 
@@ -166,7 +166,7 @@ namespace TestUI.Main.ABM
 			// Loads every Localidades item into the combo and shows each one by its Valor.
 			UIHelper.Instance.ItemSelectorHelper.Fill<Localidades>(
                    new JA.Framework.UIHelpers.ItemSelectorHelper.FillGetDescription<Localidades>(GetDTODescription),
-                   cmdLocalidades);
+                   cmbLocalidades);
 
 		}
 
