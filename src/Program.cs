@@ -115,11 +115,11 @@ namespace TestUI.Main
             oGlobalController.ConfigController = new ConfigurationController();
 
 
-            // Turning off cross-thread checks lets a worker thread update the progress bar;
-            // controls touched this way are no longer protected by those checks.
             oGlobalController.InitializationEnd();
 
             //Necesario para poder mostrar el progressbar
+            // Turning off cross-thread checks lets a worker thread update the progress bar;
+            // controls touched this way are no longer protected by those checks.
             Control.CheckForIllegalCrossThreadCalls = false;
 
             //El UIHelper no va a lanzar una excepción si ' 
