@@ -44,23 +44,23 @@ namespace JA.Framework.Resources.DBScripts
 
         public static bool ExistsDatabase(string name)
         {
-            using (NpgsqlConnection c = Database.Open("postgres"))
-                return Database.Command(c, "SELECT 1 FROM pg_database WHERE datname = @p0", name).ExecuteScalar() != null;
+            using (NpgsqlConnection connection = Database.Open("postgres"))
+                return Database.Command(connection, "SELECT 1 FROM pg_database WHERE datname = @p0", name).ExecuteScalar() != null;
         }
 
         public static void CreateDatabase(string name)
         {
-            using (NpgsqlConnection c = Database.Open("postgres"))
-                Database.Command(c, "CREATE DATABASE \"" + name.Replace("\"", "\"\"") + "\"").ExecuteNonQuery();
+            using (NpgsqlConnection connection = Database.Open("postgres"))
+                Database.Command(connection, "CREATE DATABASE \"" + name.Replace("\"", "\"\"") + "\"").ExecuteNonQuery();
         }
 
         /// <summary>Runs into database name every registered script whose version is at most version.</summary>
         public static void InstallSP(string name, int version)
         {
-            using (NpgsqlConnection c = Database.Open(name))
+            using (NpgsqlConnection connection = Database.Open(name))
                 foreach (KeyValuePair<string, string> script in _scripts)
                     if (Version(script.Key) <= version)
-                        Database.Command(c, script.Value).ExecuteNonQuery();
+                        Database.Command(connection, script.Value).ExecuteNonQuery();
         }
     }
 }
